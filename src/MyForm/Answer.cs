@@ -1,0 +1,37 @@
+using System;
+using System.Windows.Forms;
+
+namespace MyForm
+{
+	[Serializable()]	
+	public class Answer
+	{
+		public string text;
+		public string textrtf;
+		public string score;
+		
+		public string feedback;
+		public string feedbackrtf;
+		
+		/// <summary>
+		/// Both RTF fields start as the RTF of an empty RichTextBox; the report uses that value to
+		/// tell unchanged text apart.
+		/// </summary>
+		public Answer()
+		{
+			text="";
+			textrtf=new RichTextBox().SelectedRtf;
+			score="0";
+			feedback="";
+			feedbackrtf = new RichTextBox().SelectedRtf;
+		}
+		public Answer(string txt)
+		{
+			text = txt;
+			textrtf=new RichTextBox().SelectedRtf;
+			score="0";
+			feedback="";
+			feedbackrtf=new RichTextBox().SelectedRtf;
+		}
+	}
+}
