@@ -83,9 +83,7 @@ namespace FentaDex.Utilities
 		{
 			int i1 = Int32.Parse(lhs, System.Globalization.NumberStyles.Number);
 			int i2 = Int32.Parse(rhs, System.Globalization.NumberStyles.Number);
-			// Subtraction can overflow for values far apart, such as int.MaxValue minus a negative
-			// number, and flip the sign.
-			return i1 - i2;
+			return i1.CompareTo(i2);
 		}
 	}
 	

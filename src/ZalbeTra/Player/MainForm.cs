@@ -52,7 +52,7 @@ namespace ZalbeTra.Player
 			private System.Resources.ResourceManager rm;
 			
 			private Presenter pr;
-			private LoadAstForm loadform = null;
+			private LoadFromLanForm loadform = null;
 			private PreferencesForm prefsform = null;
 			
 			public ZalbeTra.Player.Settings.UserData curruser = new ZalbeTra.Player.Settings.UserData();
@@ -79,8 +79,8 @@ namespace ZalbeTra.Player
 		public MainForm(string filename)
 		{
 			InitializeComponent();
-			sections = CreateQs(filename);
-			StartP(filename);
+			// Loaded by formLoad once the preferences have been read.
+			cmdfile = filename;
 		}
 		#endregion constructors
 		
@@ -129,6 +129,7 @@ namespace ZalbeTra.Player
 		#region Events
 
 			private System.Collections.ArrayList sections = null;
+			private string cmdfile = null;
 			private MyForm.PublishedDbase adb = null;
 				/// <summary>
 				/// The data and settings folders are created first, because preferences are read
@@ -157,6 +158,13 @@ namespace ZalbeTra.Player
 					catch(Exception ex)
 					{
 						MessageBox.Show(ex.Message, "PTS");
+					}
+					// A file given on the command line is started in place of the load dialog.
+					if(cmdfile != null)
+					{
+						sections = CreateQs(cmdfile);
+						StartP(cmdfile);
+						return;
 					}
 					// Opens the load dialog straight away at startup. A null EventArgs is
 					// acceptable because filemenuClick only looks at the sender.
@@ -588,7 +596,7 @@ namespace ZalbeTra.Player
 			// 
 			// loadform
 			// 
-			this.loadform = new LoadAstForm(this);
+			this.loadform = new LoadFromLanForm(this);
 			//setup menu configuration
 			ConfigureFileMenu();
 			ConfigureViewMenu();
@@ -737,6 +745,8 @@ namespace ZalbeTra.Player
 						break;
 					}
 				}
+				// Closed before the evaluation dialog writes forms.dll again on close.
+				reader.Close();
 				// Fourth entry marks a registered copy. Otherwise the third entry is compared
 				// against the current time.
 				if(info[3] == "twert")
@@ -1308,7 +1318,7 @@ namespace ZalbeTra.Player
 													picarray = new System.Collections.ArrayList();
 													System.Collections.ArrayList movarray = null;
 													movarray = new System.Collections.ArrayList();
-													string picpath = fi.FullName.Substring(0, fi.FullName.Length-4)+"\\";
+													string picpath = fi.FullName.Substring(0, fi.FullName.Length-4)+Path.DirectorySeparatorChar;
 													string tracker = strLine.Substring(rpos+1, 1);
 													if(tracker == "*")
 													{

@@ -530,7 +530,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 				return;
 
 			}
-			if(type=="Numeric") {
+			if(type.StartsWith("Numeric")) {
 				qreport.score =0;
 				qreport.maxscore = 5;
 				int getscore =0;

@@ -4,7 +4,6 @@ using System.Resources;
 using System.Windows.Forms;
 using System.ComponentModel;
 using ZalbeTra.Player;
-using ZalbeTra.Core;
 using ZalbeTra.Utilities;
 
 namespace ZalbeTra.Player

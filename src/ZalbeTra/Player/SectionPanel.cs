@@ -34,9 +34,16 @@ namespace ZalbeTra.Player
 		private void InitializeComponent()
 		{
 			rtb = new RichTextBox();
-			rtb.SelectedRtf = psec.TitleRtf;
+			// An empty RTF string is skipped; Mono's RichTextBox throws on it.
+			if(psec.TitleRtf != "")
+			{
+				rtb.SelectedRtf = psec.TitleRtf;
+			}
 			rtb.AppendText("\n\n");
-			rtb.SelectedRtf = psec.Description;
+			if(psec.Description != "")
+			{
+				rtb.SelectedRtf = psec.Description;
+			}
 			rtb.Dock = DockStyle.Fill;
 			rtb.BorderStyle = BorderStyle.None;
 			rtb.ReadOnly=true;
