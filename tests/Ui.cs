@@ -35,13 +35,20 @@ namespace PTS.Tests
 			Folder = Path.Combine(Path.GetTempPath(), "pts-tests-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Folder);
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Folder);
+			AppDomain.CurrentDomain.ProcessExit += delegate { Directory.Delete(Folder, true); };
 		}
 
 		/// <summary>Message box texts seen since Begin.</summary>
 		public static List<string> Messages { get { return messages; } }
 
+		/// <summary>Starts a test afresh: closes what an earlier test left open and drops the
+		/// saved preferences.</summary>
 		public static void Begin()
 		{
+			foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToArray())
+				f.Dispose();
+			foreach (string f in Directory.GetFiles(Folder, "*prefs.bin", SearchOption.AllDirectories))
+				File.Delete(f);
 			steps.Clear();
 			errors.Clear();
 			messages.Clear();
@@ -143,7 +150,7 @@ namespace PTS.Tests
 
 		/// <summary>Starts the main window as the program does, cancelling the Load Test dialog it
 		/// opens at start; then, if a file is given, loads it through File > Load Test.</summary>
-		public static MainForm Start(string file = null, Action<Preferences> prefs = null)
+		public static MainForm Start(string file = null, Action<Preferences> prefs = null, Action more = null)
 		{
 			MainForm form = new MainForm();
 			OnTitle("Load Test", d => Click(d, "Cancel"));
@@ -153,9 +160,26 @@ namespace PTS.Tests
 			if (file != null)
 			{
 				OnTitle("Load Test", d => Pick(d, file));
+				if (more != null)
+					more();
 				form.loadmenu.PerformClick();
 			}
 			return form;
+		}
+
+		/// <summary>Writes a test file into a new folder and returns its path.</summary>
+		public static string TestFile(string text)
+		{
+			string file = Path.Combine(NewFolder(), "bio.pts");
+			File.WriteAllText(file, text);
+			return file;
+		}
+
+		/// <summary>Clicks a menu item of the main window, as File > Exit.</summary>
+		public static void Menu(Form form, string menu, string item)
+		{
+			MenuItem top = form.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text.Trim() == menu);
+			top.MenuItems.Cast<MenuItem>().First(m => m.Text == item).PerformClick();
 		}
 
 		public static Presenter Presenter(MainForm form)
