@@ -21,7 +21,7 @@ namespace PTS.Tests
 			{
 				new[] { "b", "b", "2024-03-01", "2147483647", "9000000000", "2.5" },
 				new[] { "B", "a", "2023-12-31", "-1", "-9000000000", "-0.5" },
-				new[] { "a", "C", "2024-01-15", "0", "1", "10" },
+				new[] { "a", "C", "2024-01-15", "-2", "1", "10" },
 			};
 			ListView list = new ListView();
 			// A list sorts once it has its window handle, as when it is shown.
@@ -30,7 +30,7 @@ namespace PTS.Tests
 				list.Items.Add(new ListViewItem(rows[r]) { Tag = r });
 			ListViewSortManager sorter = new ListViewSortManager(list, new[] { typeof(ListViewTextSort), typeof(ListViewTextCaseInsensitiveSort),
 				typeof(ListViewDateSort), typeof(ListViewInt32Sort), typeof(ListViewInt64Sort), typeof(ListViewDoubleSort) });
-			int[][] ascending = { new[] { 2, 0, 1 }, new[] { 1, 0, 2 }, new[] { 1, 2, 0 }, new[] { 1, 2, 0 }, new[] { 1, 2, 0 }, new[] { 1, 0, 2 } };
+			int[][] ascending = { new[] { 2, 0, 1 }, new[] { 1, 0, 2 }, new[] { 1, 2, 0 }, new[] { 2, 1, 0 }, new[] { 1, 2, 0 }, new[] { 1, 0, 2 } };
 			for (int c = 0; c < ascending.Length; c++)
 			{
 				sorter.Sort(c, SortOrder.Ascending);
