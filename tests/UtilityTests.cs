@@ -3,7 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Threading.Tasks;
+using System.Threading;
 using System.Windows.Forms;
 using FentaDex.Utilities;
 using TimeSync;
@@ -50,7 +50,7 @@ namespace PTS.Tests
 			byte[] request = null;
 			using (UdpClient server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 123)))
 			{
-				Task responder = Task.Run(() =>
+				Thread responder = new Thread(() =>
 				{
 					IPEndPoint client = null;
 					request = server.Receive(ref client);
@@ -61,8 +61,9 @@ namespace PTS.Tests
 					reply[44] = 0x80;
 					server.Send(reply, reply.Length, client);
 				});
+				responder.Start();
 				Assert.Equal(sent.ToLocalTime(), sync.Synchronize());
-				responder.Wait();
+				responder.Join();
 			}
 			Assert.Equal(48, request.Length);
 			Assert.Equal(3, request[0] & 7);
