@@ -16,19 +16,25 @@ namespace PTS.Tests
 			return t.ToString().Replace(' ', '*');
 		}
 
-		/// <summary>Runs Main in a folder of its own, as started from the install folder.</summary>
-		static void RunMain(string dir)
+		/// <summary>Runs the action with a folder of its own as the working folder, as the
+		/// program runs from its install folder.</summary>
+		static void InFolder(string dir, Action act)
 		{
 			string old = Environment.CurrentDirectory;
 			Environment.CurrentDirectory = dir;
 			try
 			{
-				MainForm.Main(new string[0]);
+				act();
 			}
 			finally
 			{
 				Environment.CurrentDirectory = old;
 			}
+		}
+
+		static void RunMain(string dir)
+		{
+			InFolder(dir, () => MainForm.Main(new string[0]));
 		}
 
 		static string[] ReadForms(string dir)
@@ -119,17 +125,8 @@ namespace PTS.Tests
 			Ui.Message("That is an incorrect key", "OK");
 			Ui.On<RegForm>(f => Ui.Click(f, "Cancel"));
 			Ui.On<EvaluationForm>(f => Ui.Click(f, "Cancel"));
-			string old = Environment.CurrentDirectory;
-			Environment.CurrentDirectory = dir;
-			bool started;
-			try
-			{
-				started = eval.Run();
-			}
-			finally
-			{
-				Environment.CurrentDirectory = old;
-			}
+			bool started = true;
+			InFolder(dir, () => started = eval.Run());
 			Ui.End();
 			Assert.False(started);
 			Assert.False(eval.auth);
