@@ -85,6 +85,16 @@ Purple
 ?Red, yellow and blue.
 [Hint]Think of paint.
 
+'Databases
+[BL]
+Name the language that queries a database.
+SQL
+
+[DD]
+Put the clauses in order.
+Select
+From
+
 ");
 			Ui.Begin();
 			MainForm form = new MainForm(file);
@@ -105,6 +115,12 @@ Purple
 			Assert.Equal("Red, yellow and blue.", paint.GetText("feedback"));
 			Assert.Equal("Think of paint.", paint.GetText("hint"));
 			Assert.StartsWith("Chapter: Paint", Ui.Find<Label>(pr, l => l.Text.StartsWith("Chapter")).Text);
+			Assert.NotNull(Ui.Find<RichTextBox>(pr, r => r.Text == "Hint: Think of paint." && r.Visible));
+
+			Ui.Click(pr, "Next");
+			Assert.Equal("SQL", ((Answer)((ArrayList)Ui.Item(form).quest.Info["answers"])[0]).text);
+			Ui.Click(pr, "Next");
+			Assert.Equal("DropDown List", Ui.Item(form).type);
 			form.Close();
 			Ui.End();
 		}

@@ -125,6 +125,64 @@ photosynthesis
 		}
 
 		[Fact]
+		public void FinishingEarlyScoresEveryChapterAndEachItemByItsType()
+		{
+			string file = Ui.TestFile(@"SEQU
+#One
+[EX]
+Read this first.
+Line one.
+Line two.
+
+[BL]
+Name the country.
+US
+USA
+
+[DD]
+Put the colours in order.
+Green
+Red
+Blue
+
+#Two
+Pick A.
+*A
+
+");
+			Ui.Begin();
+			MainForm form = Ui.Start(file);
+			Presenter pr = Ui.Presenter(form);
+			Ui.Click(pr, "Next");
+			Question explanation = Ui.Item(form).quest;
+			Assert.Equal(new[] { "Line one.", "Line two." }, ((ArrayList)explanation.Info["answers"]).Cast<Answer>().Select(a => a.text));
+			Assert.Equal("0", explanation.GetText("maxscore"));
+			Ui.Click(pr, "Next");
+			((RichTextBox)Ui.Item(form).rbs[0]).Text = "USA";
+			Ui.Click(pr, "Next");
+			QuestionPanel dropdown = Ui.Item(form);
+			for (int i = 0; i < 3; i++)
+				((ComboBox)dropdown.rbs[i]).SelectedItem = new[] { "Green", "Red", "Blue" }[i];
+
+			string report = null;
+			Ui.Message("Are you sure", "Yes");
+			Ui.Message("final score for this quizz is 66%", "Yes");
+			Ui.On<RetakeForm>(f =>
+			{
+				report = f.richTextBox.Text;
+				Ui.Click(f, "Close");
+			});
+			Ui.Click(pr, "Finish");
+			Ui.End();
+			Assert.DoesNotContain(Ui.Messages, m => m.Contains("answer choices"));
+			Assert.Contains("Name the country.\nStatus: Answered\nScore: 5\nMaximum Score: 5\n", report);
+			Assert.Contains("Correct Response: USUSA\n", report);
+			Assert.Contains("Put the colours in order.\nStatus: Answered\nScore: 5\nMaximum Score: 5\nExaminee's Response: GreenRedBlue\n", report);
+			Assert.Contains("Chapter Score: 0\nMaximum Score: 5\n", report);
+			form.Close();
+		}
+
+		[Fact]
 		public void RetakeIncorrectKeepsOnlyTheItemsScoredBelowFive()
 		{
 			Ui.Begin();

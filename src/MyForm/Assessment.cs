@@ -882,8 +882,7 @@ namespace MyForm
 			return null;
 		}
 		/// <summary>
-		/// Recomputes totals only from the section reports' stored scores, so each
-		/// SectionReport.UpdateScore must run first.
+		/// Updates each section report, then adds up their totals.
 		/// </summary>
 		public void UpdateScore()
 		{
@@ -891,6 +890,7 @@ namespace MyForm
 			maxscore = 0;
 			for(int i=0;i<sreports.Count;i++)
 			{
+				((SectionReport)sreports[i]).UpdateScore();
 				score+=((SectionReport)sreports[i]).score;
 				maxscore+=((SectionReport)sreports[i]).maxscore;
 			}
@@ -1009,10 +1009,9 @@ namespace MyForm
 			answers = (ArrayList)quest.Info["answers"];
 			for(int i=0;i<answers.Count;i++)
 			{
-				// An answer counts as correct only when its score text exactly matches the
-				// maximum, so "5" matches but "05" or " 5" does not. "answers" must be present or
-				// the loop throws.
-				if ( ((Answer)answers[i]).score == maxscore.ToString())
+				// An answer counts as correct when it scores points; wrong answers score "0".
+				// "answers" must be present or the loop throws.
+				if ( ((Answer)answers[i]).score != "0")
 				{
 					correctanswers.Add ((Answer)answers[i]);
 				}

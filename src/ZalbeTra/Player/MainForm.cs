@@ -872,9 +872,9 @@ namespace ZalbeTra.Player
 												if(qq != null)
 												{
 													// A question that earned no points from correct
-													// answers still gets a maxscore of 5, so it never
-													// scores zero.
-													if(score == 0)
+													// answers still gets a maxscore of 5. An
+													// explanation is never graded and keeps 0.
+													if(score == 0 && qq.Info["questiontype"].ToString() != "Explanation")
 													{
 														score = 5;
 													}
@@ -1269,15 +1269,15 @@ namespace ZalbeTra.Player
 										{
 											atype = "Explanation";
 										}
-										else if((answercheck == 0 && strLine.StartsWith("[BL]"))||strLine.StartsWith("FB"))
+										else if(answercheck == 0 && (strLine.StartsWith("[BL]")||strLine.StartsWith("[FB]")))
 										{
 											atype = "Short Answer";
 										}
-										else if((answercheck == 0 && strLine.StartsWith("[DD]"))||strLine.StartsWith("SQ"))
+										else if(answercheck == 0 && (strLine.StartsWith("[DD]")||strLine.StartsWith("[SQ]")))
 										{
-											atype = "DragDrop";
+											atype = "DropDown List";
 										}
-										else if((answercheck == 0 && strLine.StartsWith("[FC]")||strLine.StartsWith("ES")))
+										else if(answercheck == 0 && (strLine.StartsWith("[FC]")||strLine.StartsWith("[ES]")))
 										{
 											atype = "Essay";
 										}
@@ -1498,9 +1498,8 @@ namespace ZalbeTra.Player
 													answercheck++;
 													continue;
 												}
-												// At this position [DD] or [SQ] means a drop-down
-												// list. The same tag read between questions means
-												// DragDrop.
+												// [DD] or [SQ] means a drop-down list, here as
+												// between questions.
 												if(strLine.StartsWith("[DD]") || strLine.StartsWith("[SQ]"))
 												{
 													if(qq != null)

@@ -184,8 +184,9 @@ namespace ZalbeTra.Player
     }
 
     /// <summary>
-    /// Moves only the last answer choice to a random position. Free-text, drop and numeric question
-    /// types are left alone, because the order of their answers carries meaning.
+    /// Moves only the last answer choice to a random position. Free-text, drop, numeric and
+    /// explanation question types are left alone, because the order of their answers carries
+    /// meaning.
     /// </summary>
     private void RandomizeAnswers(Question qt)
     {
@@ -193,11 +194,11 @@ namespace ZalbeTra.Player
       {
         if (!qt.Info.ContainsKey("answers"))
           return;
-        if (qt.GetText("questiontype").StartsWith("Fill in") || qt.GetText("questiontype") == "Short Answer" || (qt.GetText("questiontype") == "Essay" || qt.GetText("questiontype").StartsWith("Drop")) || qt.GetText("questiontype").StartsWith("Numeric"))
+        if (qt.GetText("questiontype").StartsWith("Fill in") || qt.GetText("questiontype") == "Short Answer" || (qt.GetText("questiontype") == "Essay" || qt.GetText("questiontype").StartsWith("Drop")) || qt.GetText("questiontype").StartsWith("Numeric") || qt.GetText("questiontype") == "Explanation")
           return;
         ArrayList arrayList2 = (ArrayList) qt.Info["answers"];
-        // An empty answer list would make the removal below go out of range, so it returns first.
-        if (arrayList2.Count == 0)
+        // With fewer than two answers there is nothing to move, and Random.Next would throw.
+        if (arrayList2.Count < 2)
           return;
         Answer answer = (Answer) arrayList2[arrayList2.Count - 1];
         arrayList2.RemoveAt(arrayList2.Count - 1);
@@ -314,8 +315,10 @@ namespace ZalbeTra.Player
       this.panel4.BackColor = this.optns.qpagebackcolor;
       this.label2.BackColor = this.optns.scorespagebackcolor;
       if (!this.optns.showfeedback)
+      {
         this.panel5.Controls.Remove(this.label2);
-      this.panel6.Controls.Remove(this.richTextBox);
+        this.panel6.Controls.Remove(this.richTextBox);
+      }
       this.button3.BackColor = this.optns.buttonsbackcolor;
       this.button4.BackColor = this.optns.buttonsbackcolor;
       this.panel6.BackColor = this.optns.feedbackpagebackcolor;

@@ -441,15 +441,17 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 					ComboBox cb = null;
 					// Each combo box is compared with the answer at the same index, walking from
 					// the last one. The score is all-or-nothing: any empty or mismatched box drops
-					// it from 5 to 0. Status becomes "Answered" only when a mismatch is recorded.
+					// it from 5 to 0. Any box with a choice marks the item answered.
 					cb = (ComboBox)rbs[rbs.Count-1-j];
 					if(cb.SelectedItem==null) {
 						qreport.score=0;
 					}
-					else if(cb.SelectedItem.ToString() != ((Answer)answers[rbs.Count-1-j]).text) {
+					else {
 						qreport.status = "Answered";
-						qreport.score=0;
-						qreport.givenanswers.Add(new Answer(cb.SelectedItem.ToString()));
+						qreport.givenanswers.Insert(0,new Answer(cb.SelectedItem.ToString()));
+						if(cb.SelectedItem.ToString() != ((Answer)answers[rbs.Count-1-j]).text) {
+							qreport.score=0;
+						}
 					}
 				}
 				return;
@@ -511,10 +513,9 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 				answers=null;
 				answers = (ArrayList)quest.Info["answers"];
 				for(int  j =0;j<answers.Count;j++) {
-					// Every key found in the text adds 5, so several matching keys can push the
-					// score past the maxscore of 5.
+					// Any key found in the text gives 5, however many keys match.
 					if(txt.Find(((Answer)answers[j]).text, RichTextBoxFinds.None) >=0) {
-						getscore = getscore + 5;
+						getscore = 5;
 					}
 				}
 				qreport.score = getscore;
