@@ -221,10 +221,31 @@ Pick A.
 			Assert.Equal("Currently taking test", form.statusBar.Text);
 
 			Ui.Message("The time allocated for this test has expired.", "OK");
-			Ui.Message("final score for this quizz is 0%", "No");
+			Ui.Message("final score for this quizz is 0%", "Yes");
+			RetakeForm retake = null;
+			Ui.On<RetakeForm>(f =>
+			{
+				retake = f;
+				Ui.Click(f, "Retake test");
+			});
 			Ui.Click(pr, "Restart");
+			Ui.Until(() => retake != null && !retake.Visible);
+			Assert.Contains("Maximum Score: 20\n", retake.richTextBox.Text);
+
+			// Finishing the retake keeps the timer paused at 00:00:00 while the confirmation shows.
+			Ui.Messages.Clear();
+			string pause = null;
+			Ui.On<Form>(f =>
+			{
+				pause = Ui.Find<Button>(pr, b => b.Text == "Pause" || b.Text == "Restart").Text;
+				Ui.Click(f, "Yes");
+			}, f => Ui.MessageText(f) == "Are you sure you want to end this quizz");
+			Ui.Message("final score for this quizz is 0%", "No");
+			Ui.Click(pr, "Finish");
 			Ui.Until(() => form.statusBar.Text == "Not taking test");
 			Ui.End();
+			Assert.Equal("Restart", pause);
+			Assert.DoesNotContain(Ui.Messages, m => m.Contains("time allocated"));
 			form.Close();
 		}
 

@@ -365,9 +365,8 @@ namespace ZalbeTra.Player
         this.currreport.UpdateScore();
         this.studentreport.UpdateScore();
       }
-      if (this.currreport == null)
-        return;
-      this.currreport.UpdateScore();
+      if (this.currreport != null)
+        this.currreport.UpdateScore();
       this.studentreport.UpdateScore();
     }
 
@@ -640,16 +639,21 @@ namespace ZalbeTra.Player
 
     /// <summary>
     /// Scores the current item, then pauses the timer through the Pause button handler while the
-    /// confirmation is shown. Answering No triggers the same handler again, which resumes the
-    /// timer.
+    /// confirmation is shown, unless it is paused already. Answering No resumes the timer only
+    /// when this call paused it.
     /// </summary>
     private void SubmitClicked(bool timed)
     {
       this.GetScoreText();
-      this.buttonClick(this.button2, null);
+      bool paused = this.paused;
+      if (!paused)
+        this.buttonClick(this.button2, null);
       // A timed-out submission skips the confirmation, since the user cannot continue.
       if (!timed && MessageBox.Show("Are you sure you want to end this quizz", "PTS", MessageBoxButtons.YesNo) == DialogResult.No)
-        this.buttonClick(this.button2, null);
+      {
+        if (!paused)
+          this.buttonClick(this.button2, null);
+      }
       else
       {
         if (timed)
