@@ -71,11 +71,20 @@ Red
 Green
 Blue
 [/POOLA]
+[POOLB]
+Oak
+Pine
+[/POOLB]
 
 #Colours
 [PA]2
 Which colour is the sky?
 *Sky blue
+
+'Trees
+[PB]3
+Which one is not a tree?
+*Rose
 
 'Paint
 Pick the primary colours.
@@ -88,14 +97,9 @@ Purple
 'Databases
 [BL]
 Name the language that queries a database.
-SQL
-
-[DD]
-Put the clauses in order.
+SQL" + "\n \t \n  [DD]\n" + @"Put the clauses in order.
 Select
-From
-
-");
+From");
 			Ui.Begin();
 			MainForm form = new MainForm(file);
 			form.Show();
@@ -107,6 +111,9 @@ From
 			Assert.Equal(3, choices.Length);
 			Assert.Contains("Sky blue", choices);
 			Assert.Equal(2, choices.Intersect(new[] { "Red", "Green", "Blue" }).Count());
+			// A pool smaller than the draw gives all it holds.
+			Ui.Click(pr, "Next");
+			Assert.Equal(new[] { "Oak", "Pine", "Rose" }, ((ArrayList)Ui.Item(form).quest.Info["answers"]).Cast<Answer>().Select(a => a.text).OrderBy(a => a));
 
 			Ui.Click(pr, "Next");
 			Question paint = Ui.Item(form).quest;
@@ -117,10 +124,29 @@ From
 			Assert.StartsWith("Chapter: Paint", Ui.Find<Label>(pr, l => l.Text.StartsWith("Chapter")).Text);
 			Assert.NotNull(Ui.Find<RichTextBox>(pr, r => r.Text == "Hint: Think of paint." && r.Visible));
 
+			// A line of blanks ends a question, an indented tag is read, and the end of the file
+			// ends the last question.
 			Ui.Click(pr, "Next");
-			Assert.Equal("SQL", ((Answer)((ArrayList)Ui.Item(form).quest.Info["answers"])[0]).text);
+			Assert.Equal(new[] { "SQL" }, ((ArrayList)Ui.Item(form).quest.Info["answers"]).Cast<Answer>().Select(a => a.text));
 			Ui.Click(pr, "Next");
 			Assert.Equal("DropDown List", Ui.Item(form).type);
+			form.Close();
+			Ui.End();
+		}
+
+		[Fact]
+		public void TheRightChoiceCanStandFirstOrLast()
+		{
+			string file = Ui.TestFile("SEQU\n" + string.Concat(Enumerable.Repeat("Pick one.\nNo\n*Yes\n\n", 20)));
+			Ui.Begin();
+			MainForm form = Ui.Start(file);
+			Presenter pr = Ui.Presenter(form);
+			int[] places = Enumerable.Range(0, 20).Select(i =>
+			{
+				Ui.Click(pr, "Next");
+				return ((ArrayList)Ui.Item(form).quest.Info["answers"]).Cast<Answer>().ToList().FindIndex(a => a.text == "Yes");
+			}).ToArray();
+			Assert.Equal(new[] { 0, 1 }, places.Distinct().OrderBy(i => i));
 			form.Close();
 			Ui.End();
 		}

@@ -20,18 +20,22 @@ namespace MyForm
 		public Answer()
 		{
 			text="";
-			textrtf=new RichTextBox().SelectedRtf;
+			RichTextBox empty = new RichTextBox();
+			textrtf=empty.SelectedRtf;
 			score="0";
 			feedback="";
-			feedbackrtf = new RichTextBox().SelectedRtf;
+			feedbackrtf = empty.SelectedRtf;
+			empty.Dispose();
 		}
 		public Answer(string txt)
 		{
 			text = txt;
-			textrtf=new RichTextBox().SelectedRtf;
+			RichTextBox empty = new RichTextBox();
+			textrtf=empty.SelectedRtf;
 			score="0";
 			feedback="";
-			feedbackrtf=new RichTextBox().SelectedRtf;
+			feedbackrtf=empty.SelectedRtf;
+			empty.Dispose();
 		}
 	}
 }

@@ -17,6 +17,9 @@ namespace MyForm
 		public string description;
 		public string id;
 		private int maxquestions = 0;
+		// One generator for all sections, since generators made within the same clock tick
+		// repeat each other's values.
+		private static Random random = new Random();
 		public PublishedSection(Section asec)
 		{
 			questions = new ArrayList();
@@ -44,7 +47,7 @@ namespace MyForm
 			questions = new ArrayList();
 			// Gives a random three-digit id from 100 to 998, so ids can collide once enough
 			// sections exist.
-			id = "S"+new Random().Next(100,999).ToString();
+			id = "S"+random.Next(100,999).ToString();
 			title=stitle;
 			titlertf = "";
 			description = "";
@@ -229,10 +232,10 @@ namespace MyForm
 					periodlocator.Add(k); // locate the backslashes in the string
 				}
 			}
-			// Keeps the text after the last backslash and drops the last four characters. For
-			// "C:\\tests\\Bio.tdb" the last backslash is at 8, so the length is 16-5-8=3, which
-			// gives "Bio". A name with no backslash throws here.
-			string newtitle = title.Substring((int)periodlocator[(periodlocator.Count-1)]+1,title.Length-5-(int)periodlocator[(periodlocator.Count-1)]);
+			// Keeps the text after the last backslash, without its extension: "C:\\tests\\Bio.tdb"
+			// gives "Bio". A name with no backslash, such as "Untitled", is taken whole.
+			int start = (periodlocator.Count>0) ? (int)periodlocator[(periodlocator.Count-1)]+1 : 0;
+			string newtitle = System.IO.Path.GetFileNameWithoutExtension(title.Substring(start));
 			name = newtitle; // get the title of the database
 			options["settings"] = settings;
 			foreach(DictionaryEntry xsec in db.Sections)
@@ -427,6 +430,8 @@ namespace MyForm
 				if (((PublishedSection)sections[i]).Title==sectiontitle)
 				{
 					sections.RemoveAt(i);
+					// Steps back so the section that moves into the removed slot is still checked.
+					i--;
 				}
 			}
 		}
@@ -757,6 +762,7 @@ namespace MyForm
 		{
 			RichTextBox temp = new RichTextBox();
 			temp.Font = new Font("Tahoma",8.25f,FontStyle.Bold,GraphicsUnit.Point,((Byte)(0)));
+			string emptyrtf = new Answer().textrtf;
 			temp.AppendText("Test Report for " +info.FirstName + " " + info.LastName);
 			temp.AppendText("\n");
 			temp.AppendText("Title of Test: " +this.astname+"\n");
@@ -782,7 +788,7 @@ namespace MyForm
 				}
 				else
 				{
-					temp.SelectedText = s.titletext;
+					temp.SelectedText = s.titletext+"\n";
 				}
 				temp.AppendText("Chapter Score: "+s.score.ToString()+"\n");
 				temp.AppendText("Maximum Score: "+s.maxscore.ToString()+"\n");
@@ -817,7 +823,7 @@ namespace MyForm
 							a = (Answer)q.givenanswers[k];
 							// Compares against the RTF of an empty box, which Answer stores as its
 							// default; an unchanged answer falls back to its plain text.
-							if (a.textrtf!=(new System.Windows.Forms.RichTextBox().SelectedRtf))
+							if (a.textrtf!=emptyrtf)
 							{
 								temp.SelectedRtf = a.textrtf;
 							}
@@ -833,7 +839,7 @@ namespace MyForm
 					{
 						Answer a = null;
 						a = (Answer)q.correctanswers[k];
-						if (a.textrtf!=(new System.Windows.Forms.RichTextBox().SelectedRtf))
+						if (a.textrtf!=emptyrtf)
 						{
 							temp.SelectedRtf = a.textrtf;
 						}
@@ -846,9 +852,10 @@ namespace MyForm
 				}
 			}
 			string t = temp.Rtf;
-			// Strings are immutable and the result of Replace is discarded, so t goes back
-			// unchanged.
-			t.Replace("\n\n\n","\n");
+			Font font = temp.Font;
+			temp.Dispose();
+			font.Dispose();
+			t = t.Replace("\n\n\n","\n");
 			return t;
 		}
 
@@ -1029,12 +1036,15 @@ namespace MyForm
 		public string db;
 		public string description;
 		public string id;
+		// One generator for all sections, since generators made within the same clock tick
+		// repeat each other's values.
+		private static Random random = new Random();
 
 		public Section()
 		{
 			questions = new Hashtable();
 			sections = new Hashtable();
-			id = "S"+new Random().Next(100,999).ToString();
+			id = "S"+random.Next(100,999).ToString();
 			title= "untitled";
 			db = "";
 		}
@@ -1058,7 +1068,7 @@ namespace MyForm
 		{
 			sections = new Hashtable();
 			questions = new Hashtable();
-			id = "S"+new Random().Next(100,999).ToString();
+			id = "S"+random.Next(100,999).ToString();
 			title=titl;
 			db = "";
 		}

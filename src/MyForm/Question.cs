@@ -13,14 +13,15 @@ namespace MyForm
 		
 		public string id;
 		public int nochoices = 0;
+		// One generator for all questions, since generators made within the same clock tick
+		// repeat each other's values.
+		private static Random random = new Random();
 		public Question()
 		{
 			info = new Hashtable();
-			// Each new Random() is seeded from the clock, so two questions made in quick
-			// succession can get the same id.
-			id = "Q"+new Random().Next(0,1000000000).ToString();
+			id = "Q"+random.Next(0,1000000000).ToString();
 			info["id"] = id;
-			info["number"] = new Random().Next(0,100).ToString();
+			info["number"] = random.Next(0,100).ToString();
 			info["questiontype"] = " ";
 			info["maxscore"] = "0";
 			info["difficulty"]="1";
@@ -59,11 +60,11 @@ namespace MyForm
 			Question q = new Question();
 			foreach(DictionaryEntry d in info)
 			{
-				// Shallow copy: shared values such as the "answers" list remain the same object in
-				// both questions. The "id" entry is also overwritten with the source id, while
-				// q.ID keeps the new one.
 				q.Info[d.Key]=d.Value;
 			}
+			// The clone keeps its own id and a list of answers of its own.
+			q.Info["id"] = q.ID;
+			q.Info["answers"] = ((ArrayList)q.Info["answers"]).Clone();
 			q.created = DateTime.Now.ToString();
 			q.nochoices = nochoices;
 			return q;

@@ -130,6 +130,9 @@ namespace ZalbeTra.Player
 
 			private System.Collections.ArrayList sections = null;
 			private string cmdfile = null;
+			// One generator for the whole parse, since generators made within the same clock
+			// tick repeat each other's values.
+			private System.Random random = new System.Random();
 			private MyForm.PublishedDbase adb = null;
 				/// <summary>
 				/// The data and settings folders are created first, because preferences are read
@@ -387,9 +390,9 @@ namespace ZalbeTra.Player
 					// tested on all questions.
 					if(prefs.noquestions > 0 && prefs.teston.ToString() == "All questions")
 					{
-						for(int s = 0; s < adb.Sections.Count; s++)
+						for(int s = 0; s < this.sections.Count; s++)
 						{
-							((MyForm.PublishedSection)adb.Sections[s]).MaxQuestions = prefs.noquestions;
+							((MyForm.PublishedSection)this.sections[s]).MaxQuestions = prefs.noquestions;
 						}
 					}
 					else if(prefs.teston.ToString() == "I'll choose")
@@ -837,16 +840,18 @@ namespace ZalbeTra.Player
 					bool optionE = false;
 					bool optionF = false;
 					string atype = "Multiple Choice (text)";
-					System.IO.StreamReader sr = null;
+					System.IO.TextReader sr = null;
 					try
 					{	
-						sr = new System.IO.StreamReader( file );
+						// A blank line is read after the file's last line, so the last question is
+						// closed like the others.
+						sr = new System.IO.StringReader( System.IO.File.ReadAllText( file )+"\n\n" );
 						using(sr)
 						{
 						System.IO.FileInfo fi = new System.IO.FileInfo(file);
 						// These defaults are overwritten if the file has its own MODI line.
 						this.adb.Options["created"] = fi.CreationTime.ToString();
-						this.adb.Options["modified"] = fi.LastAccessTime.ToString();
+						this.adb.Options["modified"] = fi.LastWriteTime.ToString();
 
 						System.Windows.Forms.RichTextBox rb = new System.Windows.Forms.RichTextBox();
 						int answercheck = 0;
@@ -856,7 +861,7 @@ namespace ZalbeTra.Player
 									string strLine;
 									while((strLine = sr.ReadLine()) != null)
 									{
-										strLine.Trim();
+										strLine = strLine.Trim();
 
 										// A blank line closes the current question block. It
 										// stores the answer list and score on the question and
@@ -1305,8 +1310,9 @@ namespace ZalbeTra.Player
 											// extension removed. For C:\t\bio.pts with
 											// "<cell.jpg>", the picture path is C:\t\bio\cell.jpg.
 											// A leading * as in "<*clip.avi>" marks a movie
-											// instead.
-											if(strLine.EndsWith(">"))
+											// instead. A line with no "<" after its first
+											// character keeps its whole text.
+											if(strLine.EndsWith(">") && strLine.LastIndexOf('<') > 0)
 											{
 												int rpos = strLine.LastIndexOf('<');
 												qq.Info["questiontext"] = strLine.Substring(0, rpos-1);
@@ -1349,14 +1355,14 @@ namespace ZalbeTra.Player
 											{
 												int c = 0;
 												// Draws from the pool until distribution distinct
-												// answer objects are in cac. The pool must hold at
-												// least that many answers or this loop never ends.
+												// answer objects are in cac, or the whole pool when
+												// it holds fewer answers.
 												// An empty pool makes the indexer throw, and
 												// CreateQs then returns null.
 												do
 												{
 													aa = null;
-													aa = (MyForm.Answer)poolA[new System.Random().Next(0,poolA.Count)];
+													aa = (MyForm.Answer)poolA[random.Next(0,poolA.Count)];
 													//add only unique answer objects
 													if(!cac.Contains(aa))
 													{
@@ -1364,7 +1370,7 @@ namespace ZalbeTra.Player
 														c++;
 													}
 												}
-												while(c < distribution);
+												while(c < distribution && c < poolA.Count);
 											}
 											else if(optionB == true)
 											{
@@ -1372,7 +1378,7 @@ namespace ZalbeTra.Player
 												do
 												{
 													aa = null;
-													aa = (MyForm.Answer)poolB[new System.Random().Next(0,poolB.Count)];
+													aa = (MyForm.Answer)poolB[random.Next(0,poolB.Count)];
 													//add only unique answer objects
 													if(!cac.Contains(aa))
 													{
@@ -1380,7 +1386,7 @@ namespace ZalbeTra.Player
 														c++;
 													}
 												}
-												while(c < distribution);
+												while(c < distribution && c < poolB.Count);
 											}
 											else if(optionC == true)
 											{
@@ -1388,7 +1394,7 @@ namespace ZalbeTra.Player
 												do
 												{
 													aa = null;
-													aa = (MyForm.Answer)poolC[new System.Random().Next(0,poolC.Count)];
+													aa = (MyForm.Answer)poolC[random.Next(0,poolC.Count)];
 													//add only unique answer objects
 													if(!cac.Contains(aa))
 													{
@@ -1396,7 +1402,7 @@ namespace ZalbeTra.Player
 														c++;
 													}
 												}
-												while(c < distribution);
+												while(c < distribution && c < poolC.Count);
 											}
 											else if(optionD == true)
 											{
@@ -1404,7 +1410,7 @@ namespace ZalbeTra.Player
 												do
 												{
 													aa = null;
-													aa = (MyForm.Answer)poolD[new System.Random().Next(0,poolD.Count)];
+													aa = (MyForm.Answer)poolD[random.Next(0,poolD.Count)];
 													//add only unique answer objects
 													if(!cac.Contains(aa))
 													{
@@ -1412,7 +1418,7 @@ namespace ZalbeTra.Player
 														c++;
 													}
 												}
-												while(c < distribution);
+												while(c < distribution && c < poolD.Count);
 											}
 											else if(optionE == true)
 											{
@@ -1420,7 +1426,7 @@ namespace ZalbeTra.Player
 												do
 												{
 													aa = null;
-													aa = (MyForm.Answer)poolE[new System.Random().Next(0,poolE.Count)];
+													aa = (MyForm.Answer)poolE[random.Next(0,poolE.Count)];
 													//add only unique answer objects
 													if(!cac.Contains(aa))
 													{
@@ -1428,7 +1434,7 @@ namespace ZalbeTra.Player
 														c++;
 													}
 												}
-												while(c < distribution);
+												while(c < distribution && c < poolE.Count);
 											}
 											else if(optionF == true)
 											{
@@ -1436,7 +1442,7 @@ namespace ZalbeTra.Player
 												do
 												{
 													aa = null;
-													aa = (MyForm.Answer)poolF[new System.Random().Next(0,poolF.Count)];
+													aa = (MyForm.Answer)poolF[random.Next(0,poolF.Count)];
 													//add only unique answer objects
 													if(!cac.Contains(aa))
 													{
@@ -1444,7 +1450,7 @@ namespace ZalbeTra.Player
 														c++;
 													}
 												}
-												while(c < distribution);
+												while(c < distribution && c < poolF.Count);
 											}
 											answercheck++;
 										}
@@ -1529,7 +1535,7 @@ namespace ZalbeTra.Player
 													do
 													{
 														aa = null;
-														aa = (MyForm.Answer)poolA[new System.Random().Next(0,poolA.Count)];
+														aa = (MyForm.Answer)poolA[random.Next(0,poolA.Count)];
 														//add only unique answer objects
 														if(!cac.Contains(aa))
 														{
@@ -1537,7 +1543,7 @@ namespace ZalbeTra.Player
 															c++;
 														}
 													}
-													while(c < distribution);
+													while(c < distribution && c < poolA.Count);
 													answercheck++;
 													continue;
 												}
@@ -1561,7 +1567,7 @@ namespace ZalbeTra.Player
 													do
 													{
 														aa = null;
-														aa = (MyForm.Answer)poolB[new System.Random().Next(0,poolB.Count)];
+														aa = (MyForm.Answer)poolB[random.Next(0,poolB.Count)];
 														//add only unique answer objects
 														if(!cac.Contains(aa))
 														{
@@ -1569,7 +1575,7 @@ namespace ZalbeTra.Player
 															c++;
 														}
 													}
-													while(c < distribution);
+													while(c < distribution && c < poolB.Count);
 													answercheck++;
 													continue;
 												}
@@ -1593,7 +1599,7 @@ namespace ZalbeTra.Player
 													do
 													{
 														aa = null;
-														aa = (MyForm.Answer)poolC[new System.Random().Next(0,poolC.Count)];
+														aa = (MyForm.Answer)poolC[random.Next(0,poolC.Count)];
 														//add only unique answer objects
 														if(!cac.Contains(aa))
 														{
@@ -1601,7 +1607,7 @@ namespace ZalbeTra.Player
 															c++;
 														}
 													}
-													while(c < distribution);
+													while(c < distribution && c < poolC.Count);
 													answercheck++;
 													continue;
 												}
@@ -1625,7 +1631,7 @@ namespace ZalbeTra.Player
 													do
 													{
 														aa = null;
-														aa = (MyForm.Answer)poolD[new System.Random().Next(0,poolD.Count)];
+														aa = (MyForm.Answer)poolD[random.Next(0,poolD.Count)];
 														//add only unique answer objects
 														if(!cac.Contains(aa))
 														{
@@ -1633,7 +1639,7 @@ namespace ZalbeTra.Player
 															c++;
 														}
 													}
-													while(c < distribution);
+													while(c < distribution && c < poolD.Count);
 													answercheck++;
 													continue;
 												}
@@ -1657,7 +1663,7 @@ namespace ZalbeTra.Player
 													do
 													{
 														aa = null;
-														aa = (MyForm.Answer)poolE[new System.Random().Next(0,poolE.Count)];
+														aa = (MyForm.Answer)poolE[random.Next(0,poolE.Count)];
 														//add only unique answer objects
 														if(!cac.Contains(aa))
 														{
@@ -1665,7 +1671,7 @@ namespace ZalbeTra.Player
 															c++;
 														}
 													}
-													while(c < distribution);
+													while(c < distribution && c < poolE.Count);
 													answercheck++;
 													continue;
 												}
@@ -1689,7 +1695,7 @@ namespace ZalbeTra.Player
 													do
 													{
 														aa = null;
-														aa = (MyForm.Answer)poolF[new System.Random().Next(0,poolF.Count)];
+														aa = (MyForm.Answer)poolF[random.Next(0,poolF.Count)];
 														//add only unique answer objects
 														if(!cac.Contains(aa))
 														{
@@ -1697,7 +1703,7 @@ namespace ZalbeTra.Player
 															c++;
 														}
 													}
-													while(c < distribution);
+													while(c < distribution && c < poolF.Count);
 													answercheck++;
 													continue;
 												}
@@ -1714,7 +1720,7 @@ namespace ZalbeTra.Player
 													aa.score = (5).ToString();
 													qq.nochoices++;
 													//add a correct answer to random position
-													cac.Insert(new System.Random().Next(0, cac.Count), aa);
+													cac.Insert(random.Next(0, cac.Count+1), aa);
 													aa.feedback = "Correct answer!";
 					
 													// A trailing "<?text>" on an answer becomes extra
@@ -1751,7 +1757,7 @@ namespace ZalbeTra.Player
 													aa.score = (5).ToString();
 													qq.nochoices++;
 													//add a correct answer to random position
-													cac.Insert(new System.Random().Next(0, cac.Count), aa);
+													cac.Insert(random.Next(0, cac.Count+1), aa);
 													aa.feedback = "Correct answer!";
 													score += 5;
 													if(strLine.EndsWith("?>"))

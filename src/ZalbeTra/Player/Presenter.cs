@@ -58,6 +58,9 @@ namespace ZalbeTra.Player
     private string formtext;
     private PictureBox pictureBox;
     private IContainer components;
+    // One generator for every draw, since generators made within the same clock tick repeat
+    // each other's values.
+    private Random random = new Random();
 
     public Presenter(MainForm aform, PublishedDbase pdb, StudentReport rept)
     {
@@ -144,10 +147,13 @@ namespace ZalbeTra.Player
 
     /// <summary>
     /// Answer choices are always reordered. Question order within a section changes only when the
-    /// assessment's randomize setting is on.
+    /// assessment's randomize setting is on. A resumed attempt keeps its saved order, since its
+    /// reports are bound by position.
     /// </summary>
     private void Randomize()
     {
+      if (this.restartmode)
+        return;
       if (!this.db.Settings.randomize)
       {
         for (int index1 = 0; index1 < this.db.Sections.Count; ++index1)
@@ -173,10 +179,11 @@ namespace ZalbeTra.Player
             {
               Question question = (Question) publishedSection1.Questions[index2];
               this.RandomizeAnswers(question);
-              // Each question is taken out and put back at a random position. Later iterations can
-              // meet a question that was already moved, so some questions may move more than once.
+              // Each question is taken out and put back at a random position, the last one included.
+              // Later iterations can meet a question that was already moved, so some questions may
+              // move more than once.
               publishedSection1.Questions.RemoveAt(index2);
-              publishedSection1.Questions.Insert(new Random().Next(0, publishedSection1.Questions.Count - 1), question);
+              publishedSection1.Questions.Insert(this.random.Next(0, publishedSection1.Questions.Count + 1), question);
             }
           }
         }
@@ -197,12 +204,12 @@ namespace ZalbeTra.Player
         if (qt.GetText("questiontype").StartsWith("Fill in") || qt.GetText("questiontype") == "Short Answer" || (qt.GetText("questiontype") == "Essay" || qt.GetText("questiontype").StartsWith("Drop")) || qt.GetText("questiontype").StartsWith("Numeric") || qt.GetText("questiontype") == "Explanation")
           return;
         ArrayList arrayList2 = (ArrayList) qt.Info["answers"];
-        // With fewer than two answers there is nothing to move, and Random.Next would throw.
+        // With fewer than two answers there is nothing to move.
         if (arrayList2.Count < 2)
           return;
         Answer answer = (Answer) arrayList2[arrayList2.Count - 1];
         arrayList2.RemoveAt(arrayList2.Count - 1);
-        arrayList2.Insert(new Random().Next(0, arrayList2.Count - 1), answer);
+        arrayList2.Insert(this.random.Next(0, arrayList2.Count + 1), answer);
         qt.Info["answers"] = arrayList2;
       }
       catch (Exception)
@@ -224,7 +231,7 @@ namespace ZalbeTra.Player
         int num1 = publishedSection.Questions.Count - maxQuestions;
         for (int index2 = 0; index2 < num1; ++index2)
         {
-          int num2 = new Random().Next(0, publishedSection.Questions.Count - 1);
+          int num2 = this.random.Next(0, publishedSection.Questions.Count);
           publishedSection.Questions.RemoveAt(num2);
         }
       }
@@ -443,9 +450,8 @@ namespace ZalbeTra.Player
       this.button7.Enabled = false;
       this.button8.Text = "Enlarge Picture";
       this.button8.Enabled = false;
-      // label4 ("Click Launch Movie") is the fourth control in panel5 only while a movie item is
-      // shown, so a count of four means it has to be removed.
-      if (this.panel5.Controls.Count == 4)
+      // label4 ("Click Launch Movie") is in panel5 only while a movie item is shown.
+      if (this.panel5.Controls.Contains(this.label4))
         this.panel5.Controls.Remove(this.label4);
       int num = 0;
       string str1 = "N/A";
@@ -486,7 +492,7 @@ namespace ZalbeTra.Player
               this.pictureBox.Image = null;
               this.pictureBox.Image = (Image) this.rm.GetObject("image001");
               this.label3.Controls.Add(this.pictureBox);
-              if (this.panel5.Controls.Count < 4)
+              if (!this.panel5.Controls.Contains(this.label4))
                 this.panel5.Controls.Add(this.label4);
             }
             catch (Exception)
@@ -661,8 +667,12 @@ namespace ZalbeTra.Player
         if (this.timer != null)
           this.timer.Stop();
         this.ComputeScore();
+        // Without feedback the test ends here, with no score or report shown.
         if (!this.optns.showfeedback)
+        {
           this.form.SubmitClicked();
+          return;
+        }
         RetakeForm retakeForm = new RetakeForm(this.form, this);
         if (MessageBox.Show("Your final score for this quizz is " + this.studentreport.GetScore() + ". Do you want to view/print your report?", "PTS", MessageBoxButtons.YesNo) == DialogResult.Yes)
         {

@@ -91,7 +91,8 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 		public void Dispose() {
 			quest = null;
 			sc.Dispose();
-			rtb.Dispose();
+			// Types that InitializeComponent does not build, such as audio, have no rtb.
+			if(rtb != null) rtb.Dispose();
 			qreport = null;
 			answers =null;
 			rbs =null;
@@ -381,7 +382,8 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 			catch (Exception ex) {}
 		}
 		public void picturelabelDoubleClick(object sender, EventArgs e) {
-			if(!HasPicture()) return;
+			// A malformed picture list leaves piclocation empty, and there is nothing to show.
+			if(!HasPicture() || piclocation == "") return;
 
 			PictureForm f = new PictureForm();
 			PictureBox pf = null;
@@ -857,7 +859,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 					sc.Controls.Add(rtb);
 
 					if(restartmode && qreport.status=="Answered") {
-						txt.Rtf = ((Answer)qreport.givenanswers[0]).text;
+						txt.Rtf = ((Answer)qreport.givenanswers[0]).textrtf;
 					}
 					
 					return;
@@ -896,7 +898,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 					
 					sc.Controls.Add(rtb);
 					if(restartmode && qreport.givenanswers.Count>0) {
-						txt.SelectedRtf = ((Answer)qreport.givenanswers[0]).text;
+						txt.SelectedRtf = ((Answer)qreport.givenanswers[0]).textrtf;
 					}
 					return;
 
@@ -934,7 +936,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 
 					sc.Controls.Add(rtb);
 					if(restartmode && qreport.givenanswers.Count>0) {
-						txt.SelectedRtf = qreport.givenanswers[0].ToString();
+						txt.SelectedRtf = ((Answer)qreport.givenanswers[0]).textrtf;
 					}
 				}
 			}
