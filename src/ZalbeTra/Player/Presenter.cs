@@ -156,34 +156,34 @@ namespace ZalbeTra.Player
         return;
       if (!this.db.Settings.randomize)
       {
-        for (int index1 = 0; index1 < this.db.Sections.Count; ++index1)
+        for (int i = 0; i < this.db.Sections.Count; ++i)
         {
-          PublishedSection publishedSection = (PublishedSection) this.db.Sections[index1];
-          for (int index2 = 0; index2 < publishedSection.Questions.Count; ++index2)
+          PublishedSection publishedSection = (PublishedSection) this.db.Sections[i];
+          for (int j = 0; j < publishedSection.Questions.Count; ++j)
           {
-            Question question = (Question) publishedSection.Questions[index2];
+            Question question = (Question) publishedSection.Questions[j];
             this.RandomizeAnswers(question);
           }
         }
       }
       else
       {
-        for (int index1 = 0; index1 < this.db.Sections.Count; ++index1)
+        for (int i = 0; i < this.db.Sections.Count; ++i)
         {
           this.form.statusBar.Text = "Randomizing questions and answer choices...";
-          PublishedSection publishedSection1 = (PublishedSection) this.db.Sections[index1];
+          PublishedSection publishedSection = (PublishedSection) this.db.Sections[i];
           // A section with fewer than two questions has nothing to reorder, so it is skipped.
-          if (publishedSection1.Questions.Count >= 2)
+          if (publishedSection.Questions.Count >= 2)
           {
-            for (int index2 = 0; index2 < publishedSection1.Questions.Count; ++index2)
+            for (int j = 0; j < publishedSection.Questions.Count; ++j)
             {
-              Question question = (Question) publishedSection1.Questions[index2];
+              Question question = (Question) publishedSection.Questions[j];
               this.RandomizeAnswers(question);
               // Each question is taken out and put back at a random position, the last one included.
               // Later iterations can meet a question that was already moved, so some questions may
               // move more than once.
-              publishedSection1.Questions.RemoveAt(index2);
-              publishedSection1.Questions.Insert(this.random.Next(0, publishedSection1.Questions.Count + 1), question);
+              publishedSection.Questions.RemoveAt(j);
+              publishedSection.Questions.Insert(this.random.Next(0, publishedSection.Questions.Count + 1), question);
             }
           }
         }
@@ -203,14 +203,14 @@ namespace ZalbeTra.Player
           return;
         if (qt.GetText("questiontype").StartsWith("Fill in") || qt.GetText("questiontype") == "Short Answer" || (qt.GetText("questiontype") == "Essay" || qt.GetText("questiontype").StartsWith("Drop")) || qt.GetText("questiontype").StartsWith("Numeric") || qt.GetText("questiontype") == "Explanation")
           return;
-        ArrayList arrayList2 = (ArrayList) qt.Info["answers"];
+        ArrayList answers = (ArrayList) qt.Info["answers"];
         // With fewer than two answers there is nothing to move.
-        if (arrayList2.Count < 2)
+        if (answers.Count < 2)
           return;
-        Answer answer = (Answer) arrayList2[arrayList2.Count - 1];
-        arrayList2.RemoveAt(arrayList2.Count - 1);
-        arrayList2.Insert(this.random.Next(0, arrayList2.Count + 1), answer);
-        qt.Info["answers"] = arrayList2;
+        Answer answer = (Answer) answers[answers.Count - 1];
+        answers.RemoveAt(answers.Count - 1);
+        answers.Insert(this.random.Next(0, answers.Count + 1), answer);
+        qt.Info["answers"] = answers;
       }
       catch (Exception)
       {
@@ -223,16 +223,15 @@ namespace ZalbeTra.Player
       if (this.form.prefs.teston.ToString() != "I'll choose")
         return;
       this.form.statusBar.Text = "Selecting questions...";
-      for (int index1 = 0; index1 < this.db.Sections.Count; ++index1)
+      for (int i = 0; i < this.db.Sections.Count; ++i)
       {
-        PublishedSection publishedSection = (PublishedSection) this.db.Sections[index1];
+        PublishedSection publishedSection = (PublishedSection) this.db.Sections[i];
         int maxQuestions = publishedSection.MaxQuestions;
         // For example, 25 questions with a maximum of 20 gives 5 random removals.
-        int num1 = publishedSection.Questions.Count - maxQuestions;
-        for (int index2 = 0; index2 < num1; ++index2)
+        int removals = publishedSection.Questions.Count - maxQuestions;
+        for (int j = 0; j < removals; ++j)
         {
-          int num2 = this.random.Next(0, publishedSection.Questions.Count);
-          publishedSection.Questions.RemoveAt(num2);
+          publishedSection.Questions.RemoveAt(this.random.Next(0, publishedSection.Questions.Count));
         }
       }
     }
@@ -418,22 +417,22 @@ namespace ZalbeTra.Player
     /// </summary>
     private void WriteTime()
     {
-      string str4;
+      string secondsText;
       if (this.secs < 10)
-        str4 = "0" + this.secs.ToString();
+        secondsText = "0" + this.secs.ToString();
       else
-        str4 = this.secs.ToString();
-      string str5;
+        secondsText = this.secs.ToString();
+      string minutesText;
       if (this.mins < 10)
-        str5 = "0" + this.mins.ToString();
+        minutesText = "0" + this.mins.ToString();
       else
-        str5 = this.mins.ToString();
-      string str6;
+        minutesText = this.mins.ToString();
+      string hoursText;
       if (this.hours < 10)
-        str6 = "0" + this.hours.ToString();
+        hoursText = "0" + this.hours.ToString();
       else
-        str6 = this.hours.ToString();
-      this.timelabel.Text = "Time Remaining: " + str6 + ":" + str5 + ":" + str4;
+        hoursText = this.hours.ToString();
+      this.timelabel.Text = "Time Remaining: " + hoursText + ":" + minutesText + ":" + secondsText;
     }
 
     /// <summary>
@@ -453,8 +452,8 @@ namespace ZalbeTra.Player
       // label4 ("Click Launch Movie") is in panel5 only while a movie item is shown.
       if (this.panel5.Controls.Contains(this.label4))
         this.panel5.Controls.Remove(this.label4);
-      int num = 0;
-      string str1 = "N/A";
+      int itemNumber = 0;
+      string itemScore = "N/A";
       if (panel is DbasePanel)
       {
         this.label2.Text = "Current Test: " + this.studentreport.astname;
@@ -479,10 +478,10 @@ namespace ZalbeTra.Player
           // to an item still shows the correct chapter.
           this.currreport = (SectionReport) this.studentreport.sreports[questionPanel.sectionindex];
           if (questionPanel.qreport.status != "Answered")
-            str1 = questionPanel.qreport.status;
+            itemScore = questionPanel.qreport.status;
           else
-            str1 = questionPanel.GetScore();
-          num = questionPanel.index + 1;
+            itemScore = questionPanel.GetScore();
+          itemNumber = questionPanel.index + 1;
           if (questionPanel.HasMedia())
           {
             try
@@ -529,8 +528,7 @@ namespace ZalbeTra.Player
           this.label3.Text = "";
           // The hint box is read-only, so it is unlocked just long enough to insert the text.
           this.richTextBox.ReadOnly = false;
-          string information = questionPanel.GetInformation();
-          this.richTextBox.SelectedText = information;
+          this.richTextBox.SelectedText = questionPanel.GetInformation();
           this.richTextBox.ReadOnly = true;
         }
         if (this.currreport == null)
@@ -541,7 +539,7 @@ namespace ZalbeTra.Player
         // For example, a 40-character title is shown as its first 30 characters followed by "...".
         if (title.Length > 33)
           title = title.Substring(0, 30) + "...";
-        this.label2.Text = "Chapter: " + title + "\nItem " + num.ToString() + " of " + this.currreport.numofquests + "\nItem Score: " + str1 + "\nChapter Score: " + this.currreport.score.ToString() + "\nTotal Score: " + this.studentreport.TotalScore() + "\nPercent Score: " + this.studentreport.GetScore();
+        this.label2.Text = "Chapter: " + title + "\nItem " + itemNumber.ToString() + " of " + this.currreport.numofquests + "\nItem Score: " + itemScore + "\nChapter Score: " + this.currreport.score.ToString() + "\nTotal Score: " + this.studentreport.TotalScore() + "\nPercent Score: " + this.studentreport.GetScore();
       }
     }
 
@@ -566,8 +564,7 @@ namespace ZalbeTra.Player
       else if (questionPanel.PictureLabel != null)
         this.label3.Controls.Add(questionPanel.picturelabel);
       this.richTextBox.ReadOnly = false;
-      string information = questionPanel.GetInformation();
-      this.richTextBox.SelectedText = information;
+      this.richTextBox.SelectedText = questionPanel.GetInformation();
       this.richTextBox.ReadOnly = true;
     }
 
@@ -597,10 +594,10 @@ namespace ZalbeTra.Player
           dbasePanel.Font = this.form.prefs.font;
         this.panels.Add(dbasePanel);
       }
-      for (int index1 = 0; index1 < this.db.Sections.Count; ++index1)
+      for (int i = 0; i < this.db.Sections.Count; ++i)
       {
-        PublishedSection publishedSection = (PublishedSection) this.db.Sections[index1];
-        SectionPanel sectionPanel = new SectionPanel(publishedSection, index1, this.optns.questionnumbring.ToString());
+        PublishedSection publishedSection = (PublishedSection) this.db.Sections[i];
+        SectionPanel sectionPanel = new SectionPanel(publishedSection, i, this.optns.questionnumbring);
         // A section gets its own panel only when its description is longer than ten characters.
         // Its report is still used either way.
         if (publishedSection.Description != null && publishedSection.Description.Length > 10)
@@ -608,21 +605,21 @@ namespace ZalbeTra.Player
         // In restart mode the saved reports are reused by position. This relies on the sections
         // and questions being in the same order and count as when the attempt was saved.
         if (this.restartmode)
-          sectionPanel.sreport = (SectionReport) this.studentreport.sreports[index1];
+          sectionPanel.sreport = (SectionReport) this.studentreport.sreports[i];
         else
           this.studentreport.AddReport(sectionPanel.sreport);
-        for (int index2 = 0; index2 < publishedSection.Questions.Count; ++index2)
+        for (int j = 0; j < publishedSection.Questions.Count; ++j)
         {
-          this.form.statusBar.Text = "Loading questions for chapter " + (index1 + 1).ToString() + ": " + (index2 + 1).ToString() + " of " + publishedSection.Questions.Count + "...";
-          Question thisquestion = (Question) publishedSection.Questions[index2];
+          this.form.statusBar.Text = "Loading questions for chapter " + (i + 1).ToString() + ": " + (j + 1).ToString() + " of " + publishedSection.Questions.Count + "...";
+          Question thisquestion = (Question) publishedSection.Questions[j];
           QuestionPanel questionPanel;
           if (this.restartmode)
           {
-            questionPanel = new QuestionPanel(thisquestion, index2, index1, this.resourcepath, (QuestionReport) sectionPanel.sreport.qreports[index2], this.optns.questionnumbring.ToString());
+            questionPanel = new QuestionPanel(thisquestion, j, i, this.resourcepath, (QuestionReport) sectionPanel.sreport.qreports[j], this.optns.questionnumbring);
           }
           else
           {
-            questionPanel = new QuestionPanel(thisquestion, index2, index1, this.resourcepath, this.optns.questionnumbring.ToString());
+            questionPanel = new QuestionPanel(thisquestion, j, i, this.resourcepath, this.optns.questionnumbring);
             sectionPanel.sreport.AddReport(questionPanel.qreport);
             if (this.form.prefs.exclude)
               questionPanel.rtb.Font = this.form.prefs.font;
