@@ -53,10 +53,10 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 			this.Dock = DockStyle.Fill;
 			this.BorderStyle = BorderStyle.None;
 			this.Cursor = Cursors.Default;
-			UnLoadPicture();
-			UnLoadMedia();
+			LoadPicture();
+			LoadMedia();
 			if(type =="Multiple Choice (audio)") {
-				UnloadAudio();
+				LoadAudio();
 			}
 
 		}
@@ -79,10 +79,10 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 			this.Dock = DockStyle.Fill;
 			this.BorderStyle = BorderStyle.None;
 			this.Cursor = Cursors.Default;
-			UnLoadPicture();
-			UnLoadMedia();
+			LoadPicture();
+			LoadMedia();
 			if(type =="Multiple Choice (audio)") {
-				UnloadAudio();
+				LoadAudio();
 			}
 		}
 		public override string ToString() {
@@ -122,14 +122,14 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 			// In restart mode, a movie takes precedence: the picture path is loaded only when the
 			// question has no movies.
 			if(HasMedia()) {
-				UnLoadMedia();
+				LoadMedia();
 			}
 			if(!HasMedia()) {
-				UnLoadPicture();
+				LoadPicture();
 			}
 			
 			if(type =="Multiple Choice (audio)") {
-				UnloadAudio();
+				LoadAudio();
 			}
 		}
 		public void ShowInformation() {
@@ -162,8 +162,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 				for(int j =0;j<rbs.Count;j++) {	
 					RadioButton rb = (RadioButton)rbs[j];
 					if(rb.Checked) {
-						Answer ans = null;
-						ans = (Answer)(answers[j]);						
+						Answer ans = (Answer)answers[j];
 						feedback = feedback + ans.feedback+"\n";
 						responded = true;
 						break;
@@ -242,15 +241,15 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 						CheckBox ck = (CheckBox)rbs[rbs.Count-j-1];
 						if(ck.Checked) {
 							string temp = ((Answer)answers[rbs.Count-j-1]).feedback;
-							temp = temp.Replace((char)'!',' ').Trim();
-							feedback = feedback+""+temp.Replace((char)'.',' ').Trim()+"*";														
+							temp = temp.Replace('!',' ').Trim();
+							feedback = feedback+""+temp.Replace('.',' ').Trim()+"*";														
 						}
 					}	
 					if(feedback.Length>3) {							
 						// The trailing '*' is cut, the remaining '*'s become commas, and a period
 						// is added. For example, "Yes!" and "Right." become "Yes,Right." Any '*'
 						// inside feedback text also turns into a comma.
-						feedback = feedback.Substring(0,feedback.Length-1).Replace((char)'*',(char)',');
+						feedback = feedback.Substring(0,feedback.Length-1).Replace('*',',');
 						feedback = feedback+".";
 					}
 
@@ -365,36 +364,33 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 		public bool HasMedia() {
 			return quest.Info.ContainsKey("movies");
 		}
-		private void UnLoadMedia() {
+		private void LoadMedia() {
 			if(type=="Multiple Choice (audio)") return;
 			if(!HasMedia()) return;
-			ArrayList ar = ((ArrayList)quest.Info["movies"]);
 			// Only the first movie in the list is used.
-			movielocation= ar[0].ToString();
+			movielocation= ((ArrayList)quest.Info["movies"])[0].ToString();
 		}
-		private void UnLoadPicture() {
+		private void LoadPicture() {
 			if(!HasPicture()) return;
 			// A malformed picture list is ignored, which leaves piclocation empty.
 			try {
-				ArrayList ar = ((ArrayList)quest.Info["pictures"]);
-				piclocation = ar[0].ToString();
+				piclocation = ((ArrayList)quest.Info["pictures"])[0].ToString();
 			}
-			catch (Exception ex) {}
+			catch (Exception) {}
 		}
 		public void picturelabelDoubleClick(object sender, EventArgs e) {
 			// A malformed picture list leaves piclocation empty, and there is nothing to show.
 			if(!HasPicture() || piclocation == "") return;
 
 			PictureForm f = new PictureForm();
-			PictureBox pf = null;
-			pf = new PictureBox();
+			PictureBox pf = new PictureBox();
 			pf.Dock = DockStyle.Fill;
 			pf.Image = Image.FromFile(piclocation);
 			pf.SizeMode = PictureBoxSizeMode.StretchImage;			
 			f.panel.Controls.Add(pf);			
 			f.Show();
 		}
-		private void UnloadAudio () {
+		private void LoadAudio () {
 			
 		}
 		public string GetPicture() {
@@ -428,7 +424,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 						// numeric.
 						qreport.score = int.Parse(((Answer)answers[j]).score);
 						qreport.givenanswers.Clear();
-						qreport.givenanswers.Add((Answer)answers[j]);
+						qreport.givenanswers.Add(answers[j]);
 					}
 				}
 				return;
@@ -440,11 +436,10 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 				qreport.maxscore=5;
 				qreport.score = 5;
 				for(int j=0;j<rbs.Count;j++) {
-					ComboBox cb = null;
 					// Each combo box is compared with the answer at the same index, walking from
 					// the last one. The score is all-or-nothing: any empty or mismatched box drops
 					// it from 5 to 0. Any box with a choice marks the item answered.
-					cb = (ComboBox)rbs[rbs.Count-1-j];
+					ComboBox cb = (ComboBox)rbs[rbs.Count-1-j];
 					if(cb.SelectedItem==null) {
 						qreport.score=0;
 					}
@@ -475,8 +470,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 					{
 						qreport.score=qreport.score+5;
 					}
-					Answer a = null;
-					a =new Answer();
+					Answer a = new Answer();
 					a.textrtf = txt.Rtf;
 					qreport.givenanswers.Add(a);
 					
@@ -497,7 +491,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 						// choices scored 5, 5 and 0 all checked, the total is 5 + 5 - 5 = 5.
 						if(currscore ==0) currscore =-5;
 						getscore = getscore + currscore;
-						qreport.givenanswers.Add((Answer)answers[j]);							
+						qreport.givenanswers.Add(answers[j]);							
 					}
 				}	
 				// The total is clamped at 0, so wrong picks can cancel right ones but never make
@@ -524,8 +518,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 				if(txt.TextLength>0) {
 					qreport.status="Answered";
 				}
-				Answer a = null;
-				a =new Answer();
+				Answer a = new Answer();
 				a.textrtf = txt.Rtf;
 				qreport.givenanswers.Clear();
 				
@@ -548,7 +541,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 							getscore = 5;
 						}
 					}
-					catch (Exception mexcp) {
+					catch (Exception) {
 						getscore = 0;
 					}
 				}
@@ -556,8 +549,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 				if(txt.TextLength>0) {
 					qreport.status="Answered";
 				}
-				Answer a = null;
-				a =new Answer();
+				Answer a = new Answer();
 				a.textrtf = txt.Rtf;
 				qreport.givenanswers.Clear();
 				qreport.givenanswers.Add(a);
@@ -577,8 +569,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 				if(txt.TextLength>0) {
 					qreport.status = "Answered";
 				}
-				Answer a = null;
-				a =new Answer();
+				Answer a = new Answer();
 				a.textrtf = txt.Rtf;
 				qreport.givenanswers.Clear();
 				
@@ -612,8 +603,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 			int i = 0;
 			while(true) 
 			{
-				Answer a=null;
-				a = (Answer)al[al.Count-1];
+				Answer a = (Answer)al[al.Count-1];
 				al.RemoveAt(al.Count-1);
 				// A new Random is created on every pass, and in .NET Framework it is seeded from
 				// the clock. The 10 ms sleep lets the seed change between passes; without it,
@@ -701,8 +691,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 				Randomize(answers);
 				int j =0;
 				do {
-					ComboBox cb = null;
-					cb = new ComboBox();
+					ComboBox cb = new ComboBox();
 					cb.Location = new Point(5,temp.Location.Y+23+24*(j));
 					cb.Width = 300;
 					cb.Text= "Click to select";
@@ -803,8 +792,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 					answers = (ArrayList)quest.Info["answers"];
 					for(int i = 0;i<answers.Count;i++) {
                         
-						RichTextBox txt= null;
-						txt = new RichTextBox();
+						RichTextBox txt = new RichTextBox();
 						txt.Multiline = false;
 						txt.Dock = DockStyle.Top;
 						txt.Height = 23;
@@ -841,8 +829,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 					rtb.BorderStyle = BorderStyle.None;
 					rtb.ReadOnly = true;
 
-					RichTextBox txt= null;
-					txt = new RichTextBox();
+					RichTextBox txt = new RichTextBox();
 					txt.Dock = DockStyle.Fill;
 					txt.Height = 120;
 					txt.BorderStyle = BorderStyle.Fixed3D;
@@ -878,8 +865,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 					rtb.BorderStyle = BorderStyle.None;
 					rtb.ReadOnly = true;
 
-					RichTextBox txt= null;
-					txt = new RichTextBox();
+					RichTextBox txt = new RichTextBox();
 					txt.Dock = DockStyle.Top;
 					txt.Multiline = false;
 					txt.Height = 23;
@@ -917,8 +903,7 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 					rtb.ReadOnly = true;
 				
 
-					RichTextBox txt= null;
-					txt = new RichTextBox();
+					RichTextBox txt = new RichTextBox();
 					txt.Dock = DockStyle.Top;
 					txt.Multiline = false;
 					txt.Height = 23;
