@@ -31,15 +31,13 @@ namespace MyForm
 			// during a test is visible on the same Question objects the bank holds.
 			foreach(DictionaryEntry d in asec.Questions)
 			{
-				questions.Add((Question)d.Value);
+				questions.Add(d.Value);
 			}
 		}
 
 		public override string ToString()
 		{
-			string aString="";
-			aString = title+ " id: "+id;
-			return aString;
+			return title+ " id: "+id;
 		}
 
 		public PublishedSection(string stitle)
@@ -59,16 +57,13 @@ namespace MyForm
 		public Question GetQuestion(int diff)
 		{
 
-			Question q=null;
-
 			for (int i=0;i<questions.Count;i++)
 			{
-				q = null;
-				q = (Question)questions[i];
+				Question q = (Question)questions[i];
 				if (q.GetText("difficulty")==diff.ToString() &&  q.IsChosen==false)
 				{
 					q.IsChosen = true;
-					return (Question)questions[i];
+					return q;
 				}
 			}
 			return null;
@@ -222,21 +217,20 @@ namespace MyForm
 			id = db.ID;
 			string title = db.Name;
 			char[] titlechar = title.ToCharArray();
-			ArrayList periodlocator = new ArrayList();
+			ArrayList backslashes = new ArrayList();
 			// Collects the position of each backslash so the last one marks where the file name
 			// starts.
 			for (int k=0;k<title.Length;k++)
 			{
 				if (titlechar[k]=='\\')
 				{
-					periodlocator.Add(k); // locate the backslashes in the string
+					backslashes.Add(k); // locate the backslashes in the string
 				}
 			}
 			// Keeps the text after the last backslash, without its extension: "C:\\tests\\Bio.tdb"
 			// gives "Bio". A name with no backslash, such as "Untitled", is taken whole.
-			int start = (periodlocator.Count>0) ? (int)periodlocator[(periodlocator.Count-1)]+1 : 0;
-			string newtitle = System.IO.Path.GetFileNameWithoutExtension(title.Substring(start));
-			name = newtitle; // get the title of the database
+			int start = (backslashes.Count>0) ? (int)backslashes[(backslashes.Count-1)]+1 : 0;
+			name = System.IO.Path.GetFileNameWithoutExtension(title.Substring(start)); // get the title of the database
 			options["settings"] = settings;
 			foreach(DictionaryEntry xsec in db.Sections)
 			{
@@ -654,8 +648,7 @@ namespace MyForm
 			if (name=="None") return true;
 			for (int i=0;i<students.Count;i++)
 			{
-				Student s=null;
-				s = (Student)students[i];
+				Student s = (Student)students[i];
 				bool sameitems = true;
 				if (id && s.ID !=info.ID) sameitems = false;
 				if (fname && s.FirstName !=info.FirstName) sameitems = false;
@@ -669,8 +662,7 @@ namespace MyForm
 		{
 			for (int i=0;i<students.Count;i++)
 			{
-				Student s=null;
-				s = (Student)students[i];
+				Student s = (Student)students[i];
 				// Reference equality: a separate Student with the same values does not count as
 				// present.
 				if (s ==info)
@@ -684,8 +676,7 @@ namespace MyForm
 		{
 			for(int i=0;i<students.Count;i++)
 			{
-				Student s=null;
-				s = (Student)students[i];
+				Student s = (Student)students[i];
 				if (s == info)
 				{
 					students.RemoveAt(i);
@@ -775,8 +766,7 @@ namespace MyForm
 			{
 				temp.AppendText("\n");
 				temp.AppendText("\n");
-				SectionReport s = null;
-				s = (SectionReport)sreports[i];
+				SectionReport s = (SectionReport)sreports[i];
 				temp.AppendText("Chapter "+(i+1).ToString()+" - ");
 				// A section report keeps either its RTF title or its plain title, never both, so
 				// the empty one picks the branch.
@@ -819,8 +809,7 @@ namespace MyForm
 						temp.AppendText("Examinee's Response: ");
 						for (int k =0;k<q.givenanswers.Count;k++)
 						{
-							Answer a = null;
-							a = (Answer)q.givenanswers[k];
+							Answer a = (Answer)q.givenanswers[k];
 							// Compares against the RTF of an empty box, which Answer stores as its
 							// default; an unchanged answer falls back to its plain text.
 							if (a.textrtf!=emptyrtf)
@@ -837,8 +826,7 @@ namespace MyForm
 					temp.AppendText("Correct Response: ");
 					for (int k =0;k<q.correctanswers.Count;k++)
 					{
-						Answer a = null;
-						a = (Answer)q.correctanswers[k];
+						Answer a = (Answer)q.correctanswers[k];
 						if (a.textrtf!=emptyrtf)
 						{
 							temp.SelectedRtf = a.textrtf;
@@ -872,8 +860,7 @@ namespace MyForm
 		{
 			for (int i=0;i<sreports.Count;i++)
 			{
-				SectionReport s = null;
-				s = (SectionReport)sreports[i];
+				SectionReport s = (SectionReport)sreports[i];
 				if (s.sectionid == srep.sectionid)
 				{
 					if (i>0)
@@ -1012,15 +999,14 @@ namespace MyForm
 				maxscore=0;
 			}
 			correctanswers = new ArrayList();
-			ArrayList answers = null;
-			answers = (ArrayList)quest.Info["answers"];
+			ArrayList answers = (ArrayList)quest.Info["answers"];
 			for(int i=0;i<answers.Count;i++)
 			{
 				// An answer counts as correct when it scores points; wrong answers score "0".
 				// "answers" must be present or the loop throws.
 				if ( ((Answer)answers[i]).score != "0")
 				{
-					correctanswers.Add ((Answer)answers[i]);
+					correctanswers.Add (answers[i]);
 				}
 			}
 			givenanswers = new ArrayList();
@@ -1154,9 +1140,9 @@ namespace MyForm
 		{
 			return questions.ContainsKey(id);
 		}
-		public void AddSection(Section quest)
+		public void AddSection(Section section)
 		{
-			sections[quest.ID]=quest;
+			sections[section.ID]=section;
 		}
 		public void AddQuestion(Question quest)
 		{
@@ -1166,9 +1152,9 @@ namespace MyForm
 		{
 			questions.Remove(quest.ID);
 		}
-		public void RemoveSection(Section quest)
+		public void RemoveSection(Section section)
 		{
-			sections.Remove(quest.ID);
+			sections.Remove(section.ID);
 		}
 		public void RemoveQuestion(string id)
 		{
@@ -1272,12 +1258,9 @@ namespace MyForm
 				name=value;
 			}
 		}
-		/// <summary>
-		/// The table is keyed by section ID, so the argument must be an ID despite its name.
-		/// </summary>
-		public bool HasSection(string sectiontitle)
+		public bool HasSection(string sectionid)
 		{
-			return sections.ContainsKey(sectiontitle);
+			return sections.ContainsKey(sectionid);
 		}
 		
 		public bool HasSections()
@@ -1305,9 +1288,9 @@ namespace MyForm
 		{
 			sections.Remove(section.ID);
 		}
-		public void RemoveSection(string sectiontitle)
+		public void RemoveSection(string sectionid)
 		{
-			sections.Remove(sectiontitle);
+			sections.Remove(sectionid);
 		}
 	}
 
