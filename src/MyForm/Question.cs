@@ -99,10 +99,10 @@ namespace MyForm
 		{
 			return (string)info[scoreno];
 		}
-		public string GetText(string feedbackno)
+		public string GetText(string name)
 		{
 			// Throws on a missing key, since the lookup gives null; use ContainsKey first.
-			return info[feedbackno].ToString();
+			return info[name].ToString();
 		}
 		public void ResetChoices()
 		{

@@ -38,7 +38,7 @@ namespace MyForm
 			{
 				// The items are the section objects themselves, so changes made through
 				// SelectedItem go straight into the caller's list.
-				comboBox.Items.Add((PublishedSection)sections[i]);
+				comboBox.Items.Add(sections[i]);
 			}
 		}
 			

@@ -64,10 +64,7 @@ namespace ZalbeTra.Player
 
 			try
 			{
-				MyForm.Assessment ast=null;
-				ast=(MyForm.Assessment)FentaDex.Utilities.Savior.ReadFromFile(temporaryFile);
-				
-				form.loadedast=ast;
+				form.loadedast=(MyForm.Assessment)FentaDex.Utilities.Savior.ReadFromFile(temporaryFile);
 				
 			}
 			catch(Exception e1)

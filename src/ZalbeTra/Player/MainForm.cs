@@ -1291,9 +1291,7 @@ namespace ZalbeTra.Player
 											rb.Text = strLine;
 											while(rb.Find("[CR]") > 0)
 											{
-												int b = rb.Find("[CR]");
-												String tt = rb.Text.Remove(b, 4);
-												rb.Text = tt;
+												rb.Text = rb.Text.Remove(rb.Find("[CR]"), 4);
 											}
 											// score, qq and cac are replaced for every question,
 											// so answers never accumulate across questions.
@@ -1320,10 +1318,8 @@ namespace ZalbeTra.Player
 												// question keeps its text.
 												try
 												{
-													System.Collections.ArrayList picarray = null;
-													picarray = new System.Collections.ArrayList();
-													System.Collections.ArrayList movarray = null;
-													movarray = new System.Collections.ArrayList();
+													System.Collections.ArrayList picarray = new System.Collections.ArrayList();
+													System.Collections.ArrayList movarray = new System.Collections.ArrayList();
 													string picpath = fi.FullName.Substring(0, fi.FullName.Length-4)+Path.DirectorySeparatorChar;
 													string tracker = strLine.Substring(rpos+1, 1);
 													if(tracker == "*")
@@ -1818,8 +1814,7 @@ namespace ZalbeTra.Player
 								
 				private void RandomizeAnswers(System.Collections.ArrayList al)
 				{
-					MyForm.Answer a = null;
-					a = (MyForm.Answer)al[0];
+					MyForm.Answer a = (MyForm.Answer)al[0];
 					al.RemoveAt(0);
 					// Moves the first answer to a random index from 0 to 3, so the list must hold
 					// at least four answers or Insert throws.

@@ -49,11 +49,11 @@ namespace ZalbeTra.Player
 
 		private void buttonClick(object sender,System.EventArgs e)
 		{
-			if(sender==(object)closebtn)
+			if(sender==closebtn)
 			{
 				Close();
 			}
-			if(sender==(object)testbtn)
+			if(sender==testbtn)
 			{
 				// dispose is left true only for Close, Export and New test; a retake clears it
 				// before closing.
@@ -61,20 +61,20 @@ namespace ZalbeTra.Player
 				presenter.Review();
 				Close();
 			}
-			if(sender==(object)incorrectbtn)
+			if(sender==incorrectbtn)
 			{
 				dispose=false;
 				presenter.ReviewIncorrect();
 				Close();
 			}
-			if(sender==(object)rtfbtn)
+			if(sender==rtfbtn)
 			{
 				MyForm.SimplePad pad=new MyForm.SimplePad();
 				// The report is copied into a separate window and this form stays open.
 				pad.textArea.SelectedRtf=richTextBox.Rtf;
 				pad.Show();
 			}
-			if(sender==(object)newtestbtn)
+			if(sender==newtestbtn)
 			{
 				form.SubmitClicked();
 				form.filemenuClick(form.loadmenu,null);

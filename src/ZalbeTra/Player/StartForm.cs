@@ -23,11 +23,7 @@ namespace ZalbeTra.Player
 
     void InitializeComponent()
     {
-      Assembly _assembly;
-      ResourceManager _resourceManager;
-
-      _assembly = Assembly.GetExecutingAssembly();
-      _resourceManager = new ResourceManager("images", _assembly);
+      ResourceManager _resourceManager = new ResourceManager("images", Assembly.GetExecutingAssembly());
 
       panel=new Panel();
       pictureBox=new PictureBox();
