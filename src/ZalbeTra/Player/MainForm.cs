@@ -1019,7 +1019,6 @@ namespace ZalbeTra.Player
 											if(PA == true)
 											{
 												statusBar.Text = "Generating PoolA answer choices...";
-												aa = null;
 												aa = new MyForm.Answer(strLine);
 												aa.feedback = "Wrong answer";
 												poolA.Add(aa);
@@ -1028,7 +1027,6 @@ namespace ZalbeTra.Player
 											if(PB == true)
 											{
 												statusBar.Text = "Generating PoolB answer choices...";
-												aa = null;
 												aa = new MyForm.Answer(strLine);
 												aa.feedback = "Wrong answer";
 												poolB.Add(aa);
@@ -1037,7 +1035,6 @@ namespace ZalbeTra.Player
 											if(PC == true)
 											{
 												statusBar.Text = "Generating PoolC answer choices...";
-												aa = null;
 												aa = new MyForm.Answer(strLine);
 												aa.feedback = "Wrong answer";
 												poolC.Add(aa);
@@ -1046,7 +1043,6 @@ namespace ZalbeTra.Player
 											if(PD == true)
 											{
 												statusBar.Text = "Generating PoolD answer choices...";
-												aa = null;
 												aa = new MyForm.Answer(strLine);
 												aa.feedback = "Wrong answer";
 												poolD.Add(aa);
@@ -1055,7 +1051,6 @@ namespace ZalbeTra.Player
 											if(PE == true)
 											{
 												statusBar.Text = "Generating PoolE answer choices...";
-												aa = null;
 												aa = new MyForm.Answer(strLine);
 												aa.feedback = "Wrong answer";
 												poolE.Add(aa);
@@ -1064,7 +1059,6 @@ namespace ZalbeTra.Player
 											if(PF == true)
 											{
 												statusBar.Text = "Generating PoolF answer choices...";
-												aa = null;
 												aa = new MyForm.Answer(strLine);
 												aa.feedback = "Wrong answer";
 												poolF.Add(aa);
@@ -1114,7 +1108,6 @@ namespace ZalbeTra.Player
 													// A new section also clears the current question and
 													// score. Later answer lines therefore cannot attach
 													// to a question from the previous section.
-													sect = null;
 													sect = new MyForm.PublishedSection(strLine.Substring(1));
 													qq = null;
 													answercheck = 0;
@@ -1296,11 +1289,9 @@ namespace ZalbeTra.Player
 											// score, qq and cac are replaced for every question,
 											// so answers never accumulate across questions.
 											score = 0;
-											qq = null;
 											qq = new MyForm.Question();
 											qq.Info["questiontype"] = atype;
 											qq.Info["questiontext"] = rb.Text;
-											cac = null;
 											cac = new System.Collections.ArrayList();
 
 											// A trailing "<name>" names a media file in a folder
@@ -1357,7 +1348,6 @@ namespace ZalbeTra.Player
 												// CreateQs then returns null.
 												do
 												{
-													aa = null;
 													aa = (MyForm.Answer)poolA[random.Next(0,poolA.Count)];
 													//add only unique answer objects
 													if(!cac.Contains(aa))
@@ -1373,7 +1363,6 @@ namespace ZalbeTra.Player
 												int c = 0;
 												do
 												{
-													aa = null;
 													aa = (MyForm.Answer)poolB[random.Next(0,poolB.Count)];
 													//add only unique answer objects
 													if(!cac.Contains(aa))
@@ -1389,7 +1378,6 @@ namespace ZalbeTra.Player
 												int c = 0;
 												do
 												{
-													aa = null;
 													aa = (MyForm.Answer)poolC[random.Next(0,poolC.Count)];
 													//add only unique answer objects
 													if(!cac.Contains(aa))
@@ -1405,7 +1393,6 @@ namespace ZalbeTra.Player
 												int c = 0;
 												do
 												{
-													aa = null;
 													aa = (MyForm.Answer)poolD[random.Next(0,poolD.Count)];
 													//add only unique answer objects
 													if(!cac.Contains(aa))
@@ -1421,7 +1408,6 @@ namespace ZalbeTra.Player
 												int c = 0;
 												do
 												{
-													aa = null;
 													aa = (MyForm.Answer)poolE[random.Next(0,poolE.Count)];
 													//add only unique answer objects
 													if(!cac.Contains(aa))
@@ -1437,7 +1423,6 @@ namespace ZalbeTra.Player
 												int c = 0;
 												do
 												{
-													aa = null;
 													aa = (MyForm.Answer)poolF[random.Next(0,poolF.Count)];
 													//add only unique answer objects
 													if(!cac.Contains(aa))
@@ -1530,7 +1515,6 @@ namespace ZalbeTra.Player
 													}
 													do
 													{
-														aa = null;
 														aa = (MyForm.Answer)poolA[random.Next(0,poolA.Count)];
 														//add only unique answer objects
 														if(!cac.Contains(aa))
@@ -1562,7 +1546,6 @@ namespace ZalbeTra.Player
 													}
 													do
 													{
-														aa = null;
 														aa = (MyForm.Answer)poolB[random.Next(0,poolB.Count)];
 														//add only unique answer objects
 														if(!cac.Contains(aa))
@@ -1594,7 +1577,6 @@ namespace ZalbeTra.Player
 													}
 													do
 													{
-														aa = null;
 														aa = (MyForm.Answer)poolC[random.Next(0,poolC.Count)];
 														//add only unique answer objects
 														if(!cac.Contains(aa))
@@ -1626,7 +1608,6 @@ namespace ZalbeTra.Player
 													}
 													do
 													{
-														aa = null;
 														aa = (MyForm.Answer)poolD[random.Next(0,poolD.Count)];
 														//add only unique answer objects
 														if(!cac.Contains(aa))
@@ -1658,7 +1639,6 @@ namespace ZalbeTra.Player
 													}
 													do
 													{
-														aa = null;
 														aa = (MyForm.Answer)poolE[random.Next(0,poolE.Count)];
 														//add only unique answer objects
 														if(!cac.Contains(aa))
@@ -1690,7 +1670,6 @@ namespace ZalbeTra.Player
 													}
 													do
 													{
-														aa = null;
 														aa = (MyForm.Answer)poolF[random.Next(0,poolF.Count)];
 														//add only unique answer objects
 														if(!cac.Contains(aa))
