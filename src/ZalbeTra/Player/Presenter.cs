@@ -629,7 +629,7 @@ namespace ZalbeTra.Player
       }
     }
 
-    private void GetScoreText()
+    private void ScoreCurrentItem()
     {
       Panel panel = (Panel) this.panels[this.currindex];
       if (!(panel is QuestionPanel))
@@ -647,7 +647,7 @@ namespace ZalbeTra.Player
     /// </summary>
     private void SubmitClicked(bool timed)
     {
-      this.GetScoreText();
+      this.ScoreCurrentItem();
       bool paused = this.paused;
       if (!paused)
         this.buttonClick(this.button2, null);
