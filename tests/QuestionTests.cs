@@ -84,6 +84,7 @@ Which colour is the sky?
 'Trees
 [PB]3
 Which one is not a tree?
+[PB]
 *Rose
 
 'Paint
@@ -111,7 +112,8 @@ From");
 			Assert.Equal(3, choices.Length);
 			Assert.Contains("Sky blue", choices);
 			Assert.Equal(2, choices.Intersect(new[] { "Red", "Green", "Blue" }).Count());
-			// A pool smaller than the draw gives all it holds.
+			// A pool smaller than the draw gives all it holds, and a second draw from a pool that
+			// is used up adds nothing.
 			Ui.Click(pr, "Next");
 			Assert.Equal(new[] { "Oak", "Pine", "Rose" }, ((ArrayList)Ui.Item(form).quest.Info["answers"]).Cast<Answer>().Select(a => a.text).OrderBy(a => a));
 

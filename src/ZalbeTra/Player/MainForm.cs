@@ -1523,7 +1523,7 @@ namespace ZalbeTra.Player
 															c++;
 														}
 													}
-													while(c < distribution && c < poolA.Count);
+													while(c < distribution && HasUnused(poolA, cac));
 													answercheck++;
 													continue;
 												}
@@ -1554,7 +1554,7 @@ namespace ZalbeTra.Player
 															c++;
 														}
 													}
-													while(c < distribution && c < poolB.Count);
+													while(c < distribution && HasUnused(poolB, cac));
 													answercheck++;
 													continue;
 												}
@@ -1585,7 +1585,7 @@ namespace ZalbeTra.Player
 															c++;
 														}
 													}
-													while(c < distribution && c < poolC.Count);
+													while(c < distribution && HasUnused(poolC, cac));
 													answercheck++;
 													continue;
 												}
@@ -1616,7 +1616,7 @@ namespace ZalbeTra.Player
 															c++;
 														}
 													}
-													while(c < distribution && c < poolD.Count);
+													while(c < distribution && HasUnused(poolD, cac));
 													answercheck++;
 													continue;
 												}
@@ -1647,7 +1647,7 @@ namespace ZalbeTra.Player
 															c++;
 														}
 													}
-													while(c < distribution && c < poolE.Count);
+													while(c < distribution && HasUnused(poolE, cac));
 													answercheck++;
 													continue;
 												}
@@ -1678,7 +1678,7 @@ namespace ZalbeTra.Player
 															c++;
 														}
 													}
-													while(c < distribution && c < poolF.Count);
+													while(c < distribution && HasUnused(poolF, cac));
 													answercheck++;
 													continue;
 												}
@@ -1789,6 +1789,22 @@ namespace ZalbeTra.Player
 						return null;
 					}
 					return all;
+				}
+
+				/// <summary>
+				/// Tells whether a pool still holds an answer that the question's choices lack. A
+				/// section's pool may already have given the question some or all of its answers.
+				/// </summary>
+				private bool HasUnused(System.Collections.ArrayList pool, System.Collections.ArrayList cac)
+				{
+					foreach(MyForm.Answer a in pool)
+					{
+						if(!cac.Contains(a))
+						{
+							return true;
+						}
+					}
+					return false;
 				}
 								
 				private void RandomizeAnswers(System.Collections.ArrayList al)
