@@ -396,7 +396,7 @@ namespace MyForm
 			for(int i=0;i<sections.Count;i++)
 			{
 				// Compares by reference, so only the same PublishedSection object is removed.
-				if ((PublishedSection)sections[i]==section) 
+				if (sections[i]==section) 
 				{
 					sections.RemoveAt(i);
 				}
@@ -537,30 +537,30 @@ namespace MyForm
 		private string lastname;
 		private string firstname;
 		private string groupname;
-		public Student (string i, string first, string last)
+		public Student (string anid, string first, string last)
 		{
-			id=i;
+			id=anid;
 			firstname=first;
 			lastname=last;
 			groupname="";
 		}
-		public Student (string i, string first, string last, string group)
+		public Student (string anid, string first, string last, string group)
 		{
-			id=i;
+			id=anid;
 			firstname=first;
 			lastname=last;
 			groupname=group;
 		}
-		public Student (string i, string first)
+		public Student (string anid, string first)
 		{
-			id=i;
+			id=anid;
 			firstname=first;
 			lastname="";
 			groupname="";
 		}
-		public Student(string i)
+		public Student(string anid)
 		{
-			id=i;
+			id=anid;
 			firstname="";
 			lastname="";
 			groupname="";
@@ -700,16 +700,16 @@ namespace MyForm
 		/// Finds the entry by the old ID and copies ID and names in place; GroupName is left
 		/// unchanged.
 		/// </summary>
-		public void EditStudent(Student old, Student news)
+		public void EditStudent(Student old, Student updated)
 		{
 			for(int i=0;i<students.Count;i++)
 			{
 				Student s=(Student)students[i];
 				if (s.ID == old.ID)
 				{
-					s.ID = news.ID;
-					s.FirstName = news.FirstName;
-					s.LastName = news.LastName;
+					s.ID = updated.ID;
+					s.FirstName = updated.FirstName;
+					s.LastName = updated.LastName;
 					return;
 				}
 			}
@@ -1050,12 +1050,12 @@ namespace MyForm
 			}
 			return clone;
 		}
-		public Section(string titl)
+		public Section(string stitle)
 		{
 			sections = new Hashtable();
 			questions = new Hashtable();
 			id = "S"+random.Next(100,999).ToString();
-			title=titl;
+			title=stitle;
 			db = "";
 		}
 		public string ID
@@ -1189,12 +1189,12 @@ namespace MyForm
 			name="Untitled";
 			id = new Random().Next(0,9000000).ToString();
 		}
-		public Dbase(string nam)
+		public Dbase(string aname)
 		{
 			sections = new Hashtable();
 			options = new Hashtable();
 			sectionlist = new Hashtable();
-			name=nam;
+			name=aname;
 			id = new Random().Next(0,9000000).ToString();
 		}
 		public string ID

@@ -95,9 +95,9 @@ namespace MyForm
 		public void AddText(string choicertfno,string text)
 		{
 		}
-		public string GetScore(string scoreno)
+		public string GetScore(string name)
 		{
-			return (string)info[scoreno];
+			return (string)info[name];
 		}
 		public string GetText(string name)
 		{
