@@ -38,7 +38,7 @@ namespace FentaDex.Utilities
 			if (textLHS.Length == 0 || textRHS.Length == 0) 
 				result = textLHS.CompareTo(textRHS);
 			else
-				result = OnCompare(textLHS.ToString(), textRHS.ToString());
+				result = OnCompare(textLHS, textRHS);
 
 			// Negating the result reverses the order for descending sorts.
 			if (!m_ascending) result = -result;
