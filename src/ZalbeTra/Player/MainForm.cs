@@ -427,7 +427,6 @@ namespace ZalbeTra.Player
 
 				private void viewmenuClick(object sender, System.EventArgs e)
 				{
-					MenuItem m = (MenuItem)sender;
 				}
 			#endregion view menu
 
@@ -551,8 +550,7 @@ namespace ZalbeTra.Player
 		#region methods
 		private void InitializeComponent()
 		{
-			Assembly myAssembly = Assembly.GetExecutingAssembly();
-			this.rm = new System.Resources.ResourceManager("images", myAssembly);
+			this.rm = new System.Resources.ResourceManager("images", Assembly.GetExecutingAssembly());
 
 			this.statusBar = new System.Windows.Forms.StatusBar();
 			this.statusBarPanel3 = new System.Windows.Forms.StatusBarPanel();
@@ -840,13 +838,11 @@ namespace ZalbeTra.Player
 					bool optionE = false;
 					bool optionF = false;
 					string atype = "Multiple Choice (text)";
-					System.IO.TextReader sr = null;
 					try
 					{	
 						// A blank line is read after the file's last line, so the last question is
 						// closed like the others.
-						sr = new System.IO.StringReader( System.IO.File.ReadAllText( file )+"\n\n" );
-						using(sr)
+						using(System.IO.TextReader sr = new System.IO.StringReader( System.IO.File.ReadAllText( file )+"\n\n" ))
 						{
 						System.IO.FileInfo fi = new System.IO.FileInfo(file);
 						// These defaults are overwritten if the file has its own MODI line.
@@ -933,10 +929,9 @@ namespace ZalbeTra.Player
 											}
 											if(strLine.StartsWith("CONT"))
 											{
-												string cstring = strLine.Substring(5).Trim();
 												// Commas in the contact line become line breaks in
 												// the instructions text.
-												this.adb.Options["contact"] = cstring.Replace(',', '\n');
+												this.adb.Options["contact"] = strLine.Substring(5).Trim().Replace(',', '\n');
 												continue;
 											}
 											if(strLine.StartsWith("MVER"))
@@ -1312,14 +1307,13 @@ namespace ZalbeTra.Player
 													System.Collections.ArrayList picarray = new System.Collections.ArrayList();
 													System.Collections.ArrayList movarray = new System.Collections.ArrayList();
 													string picpath = fi.FullName.Substring(0, fi.FullName.Length-4)+Path.DirectorySeparatorChar;
-													string tracker = strLine.Substring(rpos+1, 1);
-													if(tracker == "*")
+													if(strLine.Substring(rpos+1, 1) == "*")
 													{
-														movarray.Add((picpath+strLine.Substring(rpos+2, strLine.Length-rpos-3)));
+														movarray.Add(picpath+strLine.Substring(rpos+2, strLine.Length-rpos-3));
 													}
 													else
 													{
-														picarray.Add((picpath+strLine.Substring(rpos+1, strLine.Length-rpos-2)));
+														picarray.Add(picpath+strLine.Substring(rpos+1, strLine.Length-rpos-2));
 													}
 													if(picarray.Count > 0)
 													{
@@ -1692,7 +1686,7 @@ namespace ZalbeTra.Player
 												{
 													aa = new MyForm.Answer(strLine.Substring(1));
 
-													aa.score = (5).ToString();
+													aa.score = "5";
 													qq.nochoices++;
 													//add a correct answer to random position
 													cac.Insert(random.Next(0, cac.Count+1), aa);
@@ -1729,7 +1723,7 @@ namespace ZalbeTra.Player
 												{
 													aa = new MyForm.Answer(strLine);
 
-													aa.score = (5).ToString();
+													aa.score = "5";
 													qq.nochoices++;
 													//add a correct answer to random position
 													cac.Insert(random.Next(0, cac.Count+1), aa);
@@ -1752,7 +1746,7 @@ namespace ZalbeTra.Player
 													// an accepted correct answer.
 													if(atype.StartsWith("Short") || atype.StartsWith("Essay") || atype.StartsWith("Numeric") || atype.StartsWith("Fill"))
 													{
-														aa.score = (5).ToString();
+														aa.score = "5";
 														aa.feedback = "Correct answer!";
 														score += 5;
 													}
