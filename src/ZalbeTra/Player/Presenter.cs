@@ -73,7 +73,6 @@ namespace ZalbeTra.Player
       this.optns = pdb.Settings;
       this.form = aform;
       this.formtext = this.form.Text;
-      new Student(this.form.curruser.ID, this.form.curruser.fname, this.form.curruser.lname, this.form.curruser.gname);
       this.studentreport = rept;
       this.currreport = rept.currreport;
       this.InitializeComponent();
@@ -366,8 +365,7 @@ namespace ZalbeTra.Player
       }
       if (panel is QuestionPanel)
       {
-        QuestionPanel questionPanel = panel as QuestionPanel;
-        questionPanel.ComputeScore();
+        (panel as QuestionPanel).ComputeScore();
         this.currreport.UpdateScore();
         this.studentreport.UpdateScore();
       }
@@ -533,7 +531,6 @@ namespace ZalbeTra.Player
         }
         if (this.currreport == null)
           return;
-        this.currreport.GetScore();
         string title = this.currreport.title;
         // Long chapter titles are cut to 30 characters plus "..." so they fit the summary label.
         // For example, a 40-character title is shown as its first 30 characters followed by "...".
@@ -634,8 +631,7 @@ namespace ZalbeTra.Player
       Panel panel = (Panel) this.panels[this.currindex];
       if (!(panel is QuestionPanel))
         return;
-      QuestionPanel questionPanel = panel as QuestionPanel;
-      questionPanel.ComputeScore();
+      (panel as QuestionPanel).ComputeScore();
       this.currreport.UpdateScore();
       this.studentreport.UpdateScore();
     }
@@ -864,8 +860,7 @@ namespace ZalbeTra.Player
 
     private void InitializeComponent()
     {
-      Assembly executingAssembly = Assembly.GetExecutingAssembly();
-      this.rm = new ResourceManager("images", executingAssembly);
+      this.rm = new ResourceManager("images", Assembly.GetExecutingAssembly());
       this.panel = new Panel();
       this.panel8 = new Panel();
       this.richTextBox2 = new RichTextBox();

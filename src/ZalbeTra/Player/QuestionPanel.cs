@@ -300,7 +300,6 @@ public class QuestionPanel : System.Windows.Forms.Panel  {
 				}
 				if(type=="Essay") {
 					string feedback = "";
-					RichTextBox txt = (RichTextBox)rbs[0];
 				
 					if(quest.Info.ContainsKey("answers") && ((ArrayList)quest.Info["answers"]).Count>0) {
 						feedback = feedback+"\nCorrect Answer: "+((Answer)((ArrayList)quest.Info["answers"])[0]).text;
