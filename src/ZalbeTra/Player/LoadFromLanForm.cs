@@ -51,9 +51,7 @@ namespace ZalbeTra.Player
 			string temporaryFile="downloaded.gif";
 			try
 			{
-				string weblocation=textBox.Text;
-				WebClient wc=new WebClient();
-				wc.DownloadFile(weblocation,temporaryFile);
+				new WebClient().DownloadFile(textBox.Text,temporaryFile);
 			}
 			catch(Exception e1)
 			{

@@ -43,8 +43,6 @@ namespace ZalbeTra.Player
 			rtfbtn.Location=new Point(off+216+15, 8);
 			testbtn.Location=new Point(off, 8);
 			closebtn.Location=new Point(off+216+15, 56);
-			
-			return;
 		}
 
 		private void buttonClick(object sender,System.EventArgs e)
